@@ -15,7 +15,7 @@ namespace NetworkLib
         private FileInfo File;
 
         /// <summary>
-        /// Opens and disposes its own package on each run; no Save is called on it in OnDo.
+        /// Opens, saves and disposes its own package on each run.
         /// </summary>
         [Obsolete]
         public CommitToExcelCommand(List<ISavableObject> Data, FileInfo file, string workSheetName = null)
@@ -132,6 +132,10 @@ namespace NetworkLib
 
                                 c++;
                             }
+                        }
+                        if (!ExternalPackage)
+                        {
+                            pck.Save();
                         }
                     }
                     catch (Exception e)

@@ -94,6 +94,7 @@ namespace NetworkLib
         public void InitComObject(BaseCommunicationPattern C)
         {
             Com = C;
+            if (Com != null) Com.OnDisconnect += Com_OnDisconnect;
             if (Com == null) NetworkLib.AppMessage.Reporter.Report("Null COM Loaded in Connectiontoolstrip", null, MessageType.InternalError);
         }
 
@@ -149,7 +150,7 @@ namespace NetworkLib
             if (OnDisconnect != null) OnDisconnect(this, new EventArgs());
         }
 
-        private uint _ParserTimeoutInBytes = 1000; //The length of bytes we want to read before starting processing
+        private uint _ParserTimeoutInBytes = 100; //The length of bytes we want to read before starting processing
 
         public void Connect()
         {
@@ -469,7 +470,7 @@ namespace NetworkLib
         }
 
         [System.ComponentModel.Category("Custom")]
-        [System.ComponentModel.DefaultValue(100)]
+        [System.ComponentModel.DefaultValue(typeof(uint), "100")]
         public uint ParserTimeoutInBytes
         {
             get { return _ParserTimeoutInBytes; }

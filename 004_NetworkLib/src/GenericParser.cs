@@ -15,7 +15,10 @@ namespace NetworkLib
             Idle = 0,
             Parsing = 1,
             Done = 2,
-            Error = 4
+            Error = 4,
+            WaitingStartByte = Idle,
+            DataReceived = Parsing,
+            DataReady = Done
         }
         public abstract ParserState State { get; protected set; }
 

@@ -29,8 +29,8 @@ namespace NetworkLib
         {
             try
             {
-                // The key in the query must be replaced for the service to answer.
-                WebRequest req = WebRequest.Create(@"http://api.ipinfodb.com/v3/ip-city/?key=YOUR_API_KEY");
+                // The key in the query of the address setting must be replaced for the service to answer.
+                WebRequest req = WebRequest.Create(Properties.Settings.Default.LocationServiceAddress);
                 req.Credentials = CredentialCache.DefaultCredentials;
                 WebResponse resp = req.GetResponse();
 

@@ -78,7 +78,6 @@ namespace NetworkLib.GUIHelp
             {
                 if (this.Rows[i].Cells[Column].Selected) {
                     Sel.Add((RegisterData)this.Rows[i].DataBoundItem);
-                   break;
                 }
             }
             return Sel;
