@@ -780,7 +780,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             if (SourceTypetmp == SourceType)
                 return d;
 
-            if (SourceTypetmp == typeof(Int64))
+            if (SourceTypetmp == typeof(Int64) || SourceTypetmp == typeof(double))
             {
                 if (SourceType == typeof(Int32))
                 {
