@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
-using MySql.Data;
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using System.IO;
 using NetworkLib;
 
