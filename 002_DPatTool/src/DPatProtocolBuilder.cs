@@ -127,7 +127,7 @@ namespace DPatTool
 
         }
 
-        public const int RoutingTable = 10;
+        public const int RoutingTable = DpatControl.RoutingTable;
         public const int MaxRouting = 10;
         public const int MaxMessageLength = 57;
         /// <summary>

@@ -334,6 +334,10 @@ namespace DPatTool
                 case ModbusC.ModBusAddress:
                 case ModbusC.ModBusEcho:
                 case ModbusC.FreezeDynamicRouting:
+                case ModbusC.SetModbusRoutingTable:
+                case ModbusC.CommitToNvm:
+                case ModbusC.ResetToDefault:
+                case ModbusC.PresetSingleRegister:
                     break;
                 default:
                     AppMessage.Reporter.Report("Unsupported Modbus Request Was used, please implement.", null, MessageType.Error);

@@ -180,8 +180,8 @@ namespace ZenleTia.Commands
             else
             {
                 // Locks the master itself, or a slave's parent, so only one request sequence uses
-                // a master's link at a time.
-                lock ((device is SYRITIAMaster) ? device : device.Parent)
+                // a master's link at a time; a chip with no parent locks itself.
+                lock ((object)device.Parent ?? device)
                 {
                     // Bit mode is decided from the first element only; all elements are expected
                     // to share its register type.
@@ -215,9 +215,11 @@ namespace ZenleTia.Commands
 
                         SYRITIAPrimitiveSent request = new SYRITIAPrimitiveSent();
                         if(device.isLocal)
-                        	request.Command = SYRITIACommands.ReadRegister;
+                        	request.Command = Write ? SYRITIACommands.WriteRegister : SYRITIACommands.ReadRegister;
                         else
-                        	request.Command = SYRITIACommands.ReadRemoteRegister;
+                        	request.Command = Write ? SYRITIACommands.WriteRemoteRegister : SYRITIACommands.ReadRemoteRegister;
+                        if (Write)
+                            request.Data = sequenceRequested.SelectMany(r => r.toByte()).ToArray();
                         
                         request.SetTargets(targets);
                         request.AditionalParams=AditionalParameters;
@@ -229,13 +231,14 @@ namespace ZenleTia.Commands
 
                         #region PowerLine Ack Event
 
-                        // Any event primitive seen while the request is active marks that the
-                        // remote answer has arrived.
+                        // A master event announcing a new power-line message, seen while the request
+                        // is active, marks that the remote answer has arrived.
                         EventHandler<PrimEventArgs> handler = new EventHandler<PrimEventArgs>
                         (
                             delegate(object sender, PrimEventArgs e)
                             {
-                                if (e.Prim.isEvent)
+                                DLLMaster ev = e.Prim.isEvent ? ((RALDARENPrimitiveReceived)e.Prim).DLL as DLLMaster : null;
+                                if (ev != null && ev.Event.HasFlag(DLLMaster.RALDARENEvent.NewPLMessageInQueue))
                                         CheckPLRX = true;
                             }
                         );
@@ -271,7 +274,7 @@ namespace ZenleTia.Commands
 
                         // Remote reads get their answer asynchronously: wait for the event, then
                         // fetch the receive buffer from the parent.
-                        if (!device.isLocal && recieved != null && !bAbort)
+                        if (!device.isLocal && recieved != null && recieved.isAck && !bAbort)
                         {
                             this.currentStep += "  (Waiting for Event)";
                             int count = 0;
@@ -359,7 +362,9 @@ namespace ZenleTia.Commands
                                     if (!dataError)
                                     {
                                     ushort currentelement;
-                                    			if(bitMode)
+                                    			if(Write)
+                                    				currentelement=ackElements(result, sequenceRequested);
+                                    			else if(bitMode)
                                     				currentelement=updateBitElements(result, sequenceRequested);
                                     			else
                                     				currentelement=updateElements(result, sequenceRequested);
@@ -513,6 +518,19 @@ namespace ZenleTia.Commands
             return (ushort)seqnext;
         }
         /// <summary>
+        /// A write ack carries no element data: each written element is tagged and gets the ack
+        /// bytes.
+        /// </summary>
+        ushort ackElements(byte[] data, List<RegisterData> sequence)
+        {
+            foreach (RegisterData current in sequence)
+            {
+                current.Tag = true;
+                current.fromAckByte(data);
+            }
+            return (ushort)sequence.Count;
+        }
+        /// <summary>
         /// Collects consecutive elements from index whose index values step by one, up to max and
         /// before endIndex; a gap ends the run.
         /// </summary>
@@ -528,6 +546,10 @@ namespace ZenleTia.Commands
         }
 
         bool DoingRequests, CheckPLRX;
+        /// <summary>
+        /// Set by WriteSYRITIAListCommand: the elements are written instead of read.
+        /// </summary>
+        protected bool Write;
 		#endregion
 
     }

@@ -201,14 +201,14 @@ namespace ZenleTia.GraphicalControls
         private void fetchSelectedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //Mac Addresses
-            List<RegisterData> ReadItems = GetColumnSelection(this.macValueDataGridViewTextBoxColumn.Index, currentDevice.MacAddresses.ToList());
+            List<RegisterData> ReadItems = GetColumnSelection(this.macValueDataGridViewTextBoxColumn.Index, currentDevice.MacAddresses.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
                 CommandManager.Command.AddWorkerCommand(cmdComX, true); //Add Command
             }
             //ATUNumbers
-            ReadItems = GetColumnSelection(this.aTUValueDataGridViewTextBoxColumn.Index, currentDevice.ATUNumbers.ToList());
+            ReadItems = GetColumnSelection(this.aTUValueDataGridViewTextBoxColumn.Index, currentDevice.ATUNumbers.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -216,7 +216,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //RoutingTable
-            ReadItems = GetColumnSelection(this.routingValueDataGridViewTextBoxColumn.Index, currentDevice.RoutingTable.ToList());
+            ReadItems = GetColumnSelection(this.routingValueDataGridViewTextBoxColumn.Index, currentDevice.RoutingTable.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -224,7 +224,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //UserRouters1
-            ReadItems = GetColumnSelection(this.userRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters1.ToList());
+            ReadItems = GetColumnSelection(this.userRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters1.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -232,7 +232,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //UserRouters2
-            ReadItems = GetColumnSelection(this.userRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters2.ToList());
+            ReadItems = GetColumnSelection(this.userRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters2.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -240,7 +240,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //Slave Status Values
-            ReadItems = GetColumnSelection(this.slaveStatusValueDataGridViewTextBoxColumn.Index, currentDevice.SlaveStatuses.ToList());
+            ReadItems = GetColumnSelection(this.slaveStatusValueDataGridViewTextBoxColumn.Index, currentDevice.SlaveStatuses.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -248,7 +248,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //System Routers
-            ReadItems = GetColumnSelection(this.systemRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters1.ToList());
+            ReadItems = GetColumnSelection(this.systemRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters1.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -256,7 +256,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //System Routers
-            ReadItems = GetColumnSelection(this.systemRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters2.ToList());
+            ReadItems = GetColumnSelection(this.systemRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters2.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -264,7 +264,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //Baud Rates
-            ReadItems = GetColumnSelection(this.BaudRateValue.Index, currentDevice.PLBaudRate.ToList());
+            ReadItems = GetColumnSelection(this.BaudRateValue.Index, currentDevice.PLBaudRate.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -272,7 +272,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //Signal Strengths
-            ReadItems = GetColumnSelection(this.SignalValue.Index, currentDevice.SignalStrengths.ToList());
+            ReadItems = GetColumnSelection(this.SignalValue.Index, currentDevice.SignalStrengths.ToList<RegisterData>());
             if (ReadItems.Count > 0)
             {
                 ReadListCommand cmdComX = new ReadListCommand(this.ControlDevice, ReadItems);
@@ -288,7 +288,7 @@ namespace ZenleTia.GraphicalControls
         private void commitSelectedToolStripMenuItem_Click(object sender, EventArgs e)
         {
             //ATUNumbers
-            List<RegisterData> WriteItems = GetColumnSelection(this.aTUValueDataGridViewTextBoxColumn.Index, currentDevice.ATUNumbers.ToList());
+            List<RegisterData> WriteItems = GetColumnSelection(this.aTUValueDataGridViewTextBoxColumn.Index, currentDevice.ATUNumbers.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -296,7 +296,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //RoutingTable
-            WriteItems = GetColumnSelection(this.routingValueDataGridViewTextBoxColumn.Index, currentDevice.RoutingTable.ToList());
+            WriteItems = GetColumnSelection(this.routingValueDataGridViewTextBoxColumn.Index, currentDevice.RoutingTable.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -304,7 +304,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //UserRouters1
-            WriteItems = GetColumnSelection(this.userRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters1.ToList());
+            WriteItems = GetColumnSelection(this.userRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters1.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -312,7 +312,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //UserRouters2
-            WriteItems = GetColumnSelection(this.userRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters2.ToList());
+            WriteItems = GetColumnSelection(this.userRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.UserPreferedRouters2.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -320,7 +320,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //System Routers
-            WriteItems = GetColumnSelection(this.systemRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters1.ToList());
+            WriteItems = GetColumnSelection(this.systemRouter1ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters1.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -328,7 +328,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //System Routers
-            WriteItems = GetColumnSelection(this.systemRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters2.ToList());
+            WriteItems = GetColumnSelection(this.systemRouter2ValueDataGridViewTextBoxColumn.Index, currentDevice.SystemPrefRouters2.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -336,7 +336,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //Baud Rates
-            WriteItems = GetColumnSelection(this.BaudRateValue.Index, currentDevice.PLBaudRate.ToList());
+            WriteItems = GetColumnSelection(this.BaudRateValue.Index, currentDevice.PLBaudRate.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -344,7 +344,7 @@ namespace ZenleTia.GraphicalControls
             }
 
             //Signal Strengths
-            WriteItems = GetColumnSelection(this.SignalValue.Index, currentDevice.SignalStrengths.ToList());
+            WriteItems = GetColumnSelection(this.SignalValue.Index, currentDevice.SignalStrengths.ToList<RegisterData>());
             if (WriteItems.Count > 0)
             {
                 WriteListCommand cmdComX = new WriteListCommand(this.ControlDevice, WriteItems);
@@ -524,7 +524,7 @@ namespace ZenleTia.GraphicalControls
             if (DeviceTabCreationRequested != null)
             {
                 //Mac Addresses
-                List<RegisterData> ReadItems = GetColumnSelection(this.macValueDataGridViewTextBoxColumn.Index, currentDevice.MacAddresses.ToList());
+                List<RegisterData> ReadItems = GetColumnSelection(this.macValueDataGridViewTextBoxColumn.Index, currentDevice.MacAddresses.ToList<RegisterData>());
                 for (int i = 0; i < ReadItems.Count; i++)
                 {
                     SYRITIADeviceMac Mac = ReadItems[i] as SYRITIADeviceMac;

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using NetworkLib;
-using NetworkLib.CommandManager;
+using static NetworkLib.CommandManager;
 using ZenleTia.Commands;
 using NetworkLib.GUIHelp;
 

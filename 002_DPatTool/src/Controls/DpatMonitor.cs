@@ -242,7 +242,7 @@ namespace DPatTool.Controls
 
         private void btnExport_Click(object sender, EventArgs e)
         {
-            String Path = ExportGridToCSV.ChooseFilePath();
+            FileInfo Path = ExportGridToCSV.ChooseFilePath();
             ExportGridToCSV ETC = new ExportGridToCSV(Path, dgvMonitor);
             CommandManager.Run(ETC, true);
         }
