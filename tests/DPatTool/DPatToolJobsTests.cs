@@ -5,6 +5,8 @@ using System.Linq;
 using System.Windows.Forms;
 using DPatTool.Controls;
 using DPatTool.Designer;
+using MySqlConnector;
+using MySQLNetworkLibExtension;
 using NetworkLib;
 using NetworkLib.GUIHelp;
 using OfficeOpenXml;
@@ -137,6 +139,44 @@ namespace DPatTool.Tests
         }
 
         [Fact]
+        public void Routing_RowTracePollingCommitAndReset()
+        {
+            using (var s = new DPatSession())
+            {
+                var list = s.Device.DeviceList;
+                var grid = Get<DataGridView>(s.Pat, "dgvRoutingTable");
+                Action<int, string> onRow = (row, handler) => { grid.ClearSelection(); grid.Rows[row].Selected = true; Click(s.Pat, handler); };
+                Click(s.Pat, "fetchRoutingTableToolStripMenuItem_Click");
+                Assert.True(Until(() => list[10].Router_Ref == list[2]));
+
+                // Slave 11's route 11 -> 3 -> master: each hop reports its link (strength 90 - 2 * index).
+                onRow(10, "getRouteInfoToolStripMenuItem_Click");
+                Assert.True(Until(() => list[10].Signals[0].SignalStrength == 68 && list[2].Signals[0].SignalStrength == 84), "trace");
+
+                // Polling on slave 3 makes the stand-in poll the program as its pump; stopping ends the polls.
+                onRow(2, "startPollingToolStripMenuItem_Click");
+                Assert.True(Until(() => s.Replies((ModbusC)4) > 0), "polled");
+                onRow(2, "stopPollingToolStripMenuItem_Click");
+                Assert.True(Until(() => s.Replies(ModbusC.PresetSingleRegister) == 2));
+                Until(() => false, 1500);
+                int polls = s.Replies((ModbusC)4);
+                Until(() => false, 2500);
+                Assert.Equal(polls, s.Replies((ModbusC)4));
+
+                // Commit goes to the row's slave; reset restores its router after an edit.
+                var log = All<RichTextBox>(Get<LogWindow>(s.Form, "logWindow1")).Single();
+                onRow(10, "commitToolStripMenuItem_Click");
+                Assert.True(Until(() => log.Text.Contains("RX: 0B 64 01")), "commit");
+                grid.Rows[10].Cells[1].Value = (byte)5;
+                Assert.True(Until(() => s.Replies(ModbusC.SetModbusRoutingTable) == 1));
+                onRow(10, "defaultToolStripMenuItem_Click");
+                Assert.True(Until(() => s.Replies(ModbusC.ResetToDefault) == 1));
+                Click(s.Pat, "fetchRoutingTableToolStripMenuItem_Click");
+                Assert.True(Until(() => list[10].Router == 3 && list[10].Router_Ref == list[2]), "reset");
+            }
+        }
+
+        [Fact]
         public void RoutingAdvanced_VersionSpeedAddressAndCommands()
         {
             using (var s = new DPatSession())
@@ -221,6 +261,51 @@ namespace DPatTool.Tests
                 Assert.Empty(rows);
                 Click(s.Pat, "btnDisableMonitor_Click");
                 Assert.True(Until(() => s.Replies(ModbusC.MonitorMode) == 2));
+            }
+        }
+
+        [Fact]
+        public void Monitor_ConnectedDatabaseStoresEachPacket()
+        {
+            const string server = "Server=localhost;Port=3306;User ID=dpat;Password=dpat";
+            using (var sql = new MySqlConnection(server))
+            using (var s = new DPatSession())
+            {
+                sql.Open();
+                new MySqlCommand("DROP DATABASE IF EXISTS DPAT_MONITOR_OUTPUT", sql).ExecuteNonQuery();
+                Get<RegisterBrowserControl>(s.Form, "registerBrowserControl1").SelectNode(2);
+                var monitor = s.Page<DpatMonitor>();
+                var connector = Get<DatabaseConnector>(monitor, "databaseConnector1");
+                var fields = new[] { "txtServer", "txtUser", "txtPassword" }.Select(n => connector.Controls[n]).ToArray();
+                string[] saved = fields.Select(f => f.Text).ToArray();
+                try
+                {
+                    fields[0].Text = "localhost";
+                    fields[1].Text = fields[2].Text = "dpat";
+                    Click(connector, "btnConnect_Click");
+                    Assert.True(Until(() => Get<DatabaseConnection>(monitor, "DBC") != null), "schema created");
+                    var rows = Get<System.ComponentModel.BindingList<MonitorPacket>>(monitor, "Primitives");
+                    Click(s.Pat, "btnEnableMonitor_Click");
+                    Assert.True(Until(() => rows.Count >= 2));
+                    var stored = new System.Collections.Generic.List<string>();
+                    Assert.True(Until(() =>
+                    {
+                        stored.Clear();
+                        try
+                        {
+                            using (var r = new MySqlCommand("SELECT AL, Addr, DPATFGCTMO FROM DPAT_MONITOR_OUTPUT.MonitorPacket", sql).ExecuteReader())
+                                while (r.Read()) stored.Add(r.GetString(0) + "|" + r.GetInt32(1) + "|" + r.GetString(2));
+                        }
+                        catch (MySqlException) { }
+                        return rows.Take(2).All(p => stored.Contains(p.AL + "|1|false"));
+                    }), "rows stored");
+                }
+                finally
+                {
+                    for (int i = 0; i < fields.Length; i++) fields[i].Text = saved[i];
+                    connector.SaveSettings();
+                    new MySqlCommand("DROP DATABASE IF EXISTS DPAT_MONITOR_OUTPUT", sql).ExecuteNonQuery();
+                }
             }
         }
 
