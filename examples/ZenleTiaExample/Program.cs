@@ -42,10 +42,12 @@ namespace ZenleTiaExample
 
         static void AddPage(TabControl tabs, string title, DeviceGraphicControl control, GenericDevice device)
         {
-            control.loadDevice(device);
             control.Dock = DockStyle.Fill;
             TabPage page = new TabPage(title);
             page.Controls.Add(control);
+            // Loaded in its page, so the grid lays out its scroll bars there under Mono, and
+            // before the page is shown, so the control's Load still shows the loaded values.
+            control.loadDevice(device);
             tabs.TabPages.Add(page);
         }
     }

@@ -9,7 +9,7 @@ namespace Tests.ZenleTia
     /// <summary>
     /// SYRITIA framing, reply parsing, NACK texts and event decoding, without a master.
     /// </summary>
-    [Collection("ZenleTia")]
+    [Collection("Gui")]
     public class ZenleTiaFramingTests
     {
         /// <summary>

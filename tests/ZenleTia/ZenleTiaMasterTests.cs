@@ -10,9 +10,11 @@ using ZenleTia.GraphicalControls;
 namespace Tests.ZenleTia
 {
     /// <summary>
-    /// The ZenleTia jobs against the SYRITIA master stand-in.
+    /// The ZenleTia jobs against the SYRITIA master stand-in. They run with the other window
+    /// tests, on their thread: CommandManager posts to the UI context of the thread that first
+    /// uses it.
     /// </summary>
-    [Collection("ZenleTia")]
+    [Collection("Gui")]
     public class ZenleTiaMasterTests : ZenleTiaMasterTest
     {
         [Fact]
@@ -103,7 +105,11 @@ namespace Tests.ZenleTia
         {
             AddSlave("001122334455");
             var ctl = new DeviceGridControl();
-            new Form().Controls.Add(ctl);
+            var form = new Form();
+            form.Controls.Add(ctl);
+            // Shown, as in a program: with no open form the grid's list queues its own filling
+            // and replays it into the bound grid later, which moves the selection.
+            form.Show();
             ctl.loadDevice(Master);
             var grid = Field<DataGridView>(ctl, "dgvGrid");
             System.Action<string> select = column =>
@@ -120,19 +126,17 @@ namespace Tests.ZenleTia
             Click(ctl, "commitSelectedToolStripMenuItem_Click");
             WaitFor(() => Read(Master, new UserPreferedRouter1()).Value == 7);
 
-            select("macValueDataGridViewTextBoxColumn");
             Click(ctl, "configureSelectedMacsToolStripMenuItem_Click");
             WaitFor(() => Read(Master, new SlaveStatus()).Value == 1);
 
             bool pinged = false;
             Master.GetCom().OnPrimitiveReceived += (s, e) => pinged |= e.Prim.Command == 0x82 && e.Prim.isAck;
-            select("macValueDataGridViewTextBoxColumn");
             Click(ctl, "pingSelectedToolStripMenuItem_Click");
             WaitFor(() => pinged);
 
-            select("macValueDataGridViewTextBoxColumn");
             Click(ctl, "removeSelectedMacsToolStripMenuItem_Click");
             WaitFor(() => !Read(Master, new SYRITIADeviceMac(0)).isValid);
+            form.Dispose();
         }
 
         [Theory]
