@@ -266,13 +266,13 @@ namespace DPatTool
                         return;
                     }
                     // When the loaded device itself answers, its reading goes into its own slot
-                    // for the slave that answered last (CurrentDevice - 1). Any other responder
-                    // stores its reading in Signals[0] and records its index as that slave. Where
-                    // a master reading lands therefore depends on the order replies arrive in.
+                    // for the slave that answered last (CurrentDevice - 1), slot 0 before any
+                    // slave has answered. Any other responder stores its reading in Signals[0]
+                    // and records its index as that slave.
                     int Index = 0;
                     if (Responder == currentDevice)
                     {
-                        Index = currentDevice.CurrentDevice - 1;
+                        Index = Math.Max(currentDevice.CurrentDevice - 1, 0);
                     }
                     else
                     {

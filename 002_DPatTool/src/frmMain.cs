@@ -37,6 +37,7 @@ namespace DPatTool
             this.logWindowToolStripMenuItem.Checked = Properties.Settings.Default.LogWindowState;
             this.commandManagerToolStripMenuItem.Checked = Properties.Settings.Default.CommandmanagerState;
             this.advancedModeToolStripMenuItem.Checked = Properties.Settings.Default.AdvancedMode;
+            this.hexDisplayToolStripMenuItem.Checked = Properties.Settings.Default.HexDisplay;
             PatControl.grAdvanced.Visible = this.advancedModeToolStripMenuItem.Checked;
             currentDevice.LoadCom(this.connectionToolStrip1.Com);
             LoadGui();
@@ -108,8 +109,6 @@ namespace DPatTool
             this.commandManagerGUI1.Visible = commandManagerToolStripMenuItem.Checked;
             Properties.Settings.Default.LogWindowState = logWindowToolStripMenuItem.Checked;
             Properties.Settings.Default.CommandmanagerState = commandManagerToolStripMenuItem.Checked;
-            // Hex display is not restored at startup, so it always starts unchecked and this
-            // stores false.
             Properties.Settings.Default.HexDisplay = hexDisplayToolStripMenuItem.Checked;
             SplitCommandAndLogs.Panel2Collapsed = !logWindowToolStripMenuItem.Checked;
             SplitCommandAndLogs.Panel1Collapsed = !commandManagerToolStripMenuItem.Checked;

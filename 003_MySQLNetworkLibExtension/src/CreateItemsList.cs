@@ -707,6 +707,8 @@ namespace MySQLNetworkLibExtension
                             }
                             else
                             {
+                                if (!hasError)
+                                    requestChunk.Append(',');
                                 requestChunk.Append('(');
                                 if (UsePK)
                                 {
@@ -742,8 +744,6 @@ namespace MySQLNetworkLibExtension
                                         requestChunk.Append(',');
                                 }
                                 requestChunk.Append(')');
-                                if (i != (Items.Count - 1))
-                                    requestChunk.Append(',');
                                 hasError = false;
                             }
                         }

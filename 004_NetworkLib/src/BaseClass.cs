@@ -507,7 +507,7 @@ namespace NetworkLib
             RequestTimer.Stop();
             if (!bAbort.bAbort)
             {
-                Answer = LastPrim;
+                Answer = found ? LastPrim : null;
                 LastReceivedPrimitive = null;
             }
             

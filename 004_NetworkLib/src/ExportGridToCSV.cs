@@ -109,8 +109,8 @@ namespace NetworkLib
                                     sb.Append("\"");
                                     sb.Append(Rows[j].HeaderCell.Value.ToString());
                                     sb.Append("\"");
-                                    sb.Append(FieldSeparator);
                                 }
+                                sb.Append(FieldSeparator);
                             }
 
                             for (int i = 0; i < Rows[j].Cells.Count; i++)

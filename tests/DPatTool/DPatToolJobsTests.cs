@@ -49,12 +49,14 @@ namespace DPatTool.Tests
                 Menu(s.Form, "hexDisplayToolStripMenuItem").PerformClick();
                 Assert.Equal("X2", Get<DataGridView>(s.Pat, "dgvRoutingTable").DefaultCellStyle.Format);
                 Assert.True(Properties.Settings.Default.HexDisplay);
-                Menu(s.Form, "hexDisplayToolStripMenuItem").PerformClick();
 
+                // A new window starts with the saved choices, Hex Display among them.
                 Menu(s.Form, "createNewInstanceToolStripMenuItem").PerformClick();
                 Form second = Application.OpenForms.Cast<Form>().Single(f => f.Text.EndsWith(" Not Main Form"));
+                Assert.Equal("X2", Get<DataGridView>(Get<DpatControl>(second, "PatControl"), "dgvRoutingTable").DefaultCellStyle.Format);
                 second.Close();
                 second.Dispose();
+                Menu(s.Form, "hexDisplayToolStripMenuItem").PerformClick();
             }
         }
 
@@ -118,6 +120,13 @@ namespace DPatTool.Tests
                 // The stand-in's table: slaves 1-8 on the master, 9-30 on the slave eight below, 31 no signal.
                 Assert.True(Until(() => list[8].Router == 1 && list[30].Router == 255));
                 Assert.Same(list[0], list[8].Router_Ref);
+
+                // With slave 1 muted only the master answers; its reading lands in slave 1's slot, as no slave answered yet.
+                list[0].Mute = true;
+                Get<NumericUpDown>(s.Pat, "udEnd").Value = 1;
+                Click(s.Pat, "btnAnalyze_Click");
+                Assert.True(Until(() => s.Device.Signals[0].SignalStrength == 87));
+                list[0].Mute = false;
 
                 Get<NumericUpDown>(s.Pat, "udEnd").Value = 2;
                 Click(s.Pat, "btnAnalyze_Click");

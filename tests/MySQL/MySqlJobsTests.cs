@@ -128,7 +128,8 @@ namespace DPatTool.Tests.MySQL
                 Assert.Equal(new ulong[] { 1, 2 }, items.Select(i => i.PK));
 
                 ((DbTestItem)items[0]).Count = 5;
-                Run(new ReplaceDatabaseItems(db, items[0]));
+                // The last item's PK of 0 skips it; the rows before it are still replaced.
+                Run(new ReplaceDatabaseItems(db, new List<ISavableObject> { items[0], new DbTestItem() }));
                 GetDatabaseItems get = new GetDatabaseItems(db, typeof(DbTestItem), "ORDER BY pIndex");
                 Run(get);
                 DbTestItem first = (DbTestItem)get.Items[0], second = (DbTestItem)get.Items[1];

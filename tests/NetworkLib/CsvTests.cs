@@ -30,9 +30,9 @@ namespace NetworkLibTests
 
             string text = File.ReadAllText(file.FullName, Encoding.Unicode);
             file.Delete();
-            // The visible row header adds a leading separator to the header line only (no row has a header value).
+            // The visible row header adds a leading separator to every line, with or without a header value.
             string once = Environment.NewLine + "\t\"Name\"\t\"Value\"\t" + Environment.NewLine
-                + "\"a\"\t\"1\"\t" + Environment.NewLine + "\"c\"\t\"\"\t" + Environment.NewLine;
+                + "\t\"a\"\t\"1\"\t" + Environment.NewLine + "\t\"c\"\t\"\"\t" + Environment.NewLine;
             Assert.Equal(once + once, text);
         }
     }

@@ -82,6 +82,9 @@ namespace NetworkLibTests
         {
             Assert.Null(Request(6, 2));
             Assert.Equal(3, FramesReceived);
+            // A reply that the ResponseIdentifier refuses is no answer either: it is retried, then null.
+            Assert.Null(Com.MakeRequest(new RequestParameters(Frame(1, 3, 0, 0, 0, 1), new AbortContext(), responseIdentifier: b => false) { Retries = 1, Timeout = 300 }));
+            Assert.Equal(5, FramesReceived);
         }
 
         public void Dispose()
