@@ -155,6 +155,9 @@ namespace NetworkLib
                     var x = Timer.ElapsedMilliseconds;
                     lock (this)
                     {
+                        // A chunk that arrived before the lock was taken restarted the timer and
+                        // is no timeout.
+                        if (Timer.ElapsedMilliseconds <= Connection.TimeOut) continue;
                         if (BytesReceived.Count > 0)
                         {
                             do
@@ -218,7 +221,7 @@ namespace NetworkLib
             else
             {
                 if(BytesReceived.Count >0)
-                    RaiseJunkDataReceived(BytesReceived);
+                    RaiseJunkDataReceived(new List<byte>(BytesReceived));
                 BytesReceived.Clear();
                 
             }
@@ -247,6 +250,8 @@ namespace NetworkLib
                 return false;
 
             ActiveParsers.Clear();
+            // Frames held back by an earlier replay are found again in this one.
+            PrimitivesParsed.Clear();
             List<GenericParser> SubActiveParsers = new List<GenericParser>();
             if (ActiveParsers.Count == 0)
             {
@@ -384,7 +389,7 @@ namespace NetworkLib
         {
             if (ParserType.IsSubclassOf(typeof(GenericParser)))
             {
-                _Parsers.Add(ParserType);
+                lock (this) _Parsers.Add(ParserType);
                 GenericParser GP = (GenericParser)Activator.CreateInstance(ParserType);
                 if(!GP.UsesProtocolWithStartByte)
                     UsingParserWithoutStartBytes = true;
@@ -480,14 +485,13 @@ namespace NetworkLib
                 System.Threading.Thread.Sleep(1);
                 if (LastReceivedPrimitive != null)
                 {
-                    if(ResponseIdentifier == null)
-                        found = Sent == null || LastReceivedPrimitive.isResponseFor(Sent);
-                        else
-                        found = ResponseIdentifier(LastReceivedPrimitive.RawPrimitive.ToArray());;
                     // The slot is consumed even when the frame does not match, so unmatched frames
-                    // are dropped.
-                    LastPrim = LastReceivedPrimitive;
-                    LastReceivedPrimitive = null;
+                    // are dropped. It is taken in one step, so the frame tested is the one taken.
+                    LastPrim = System.Threading.Interlocked.Exchange(ref LastReceivedPrimitive, null);
+                    if(ResponseIdentifier == null)
+                        found = Sent == null || LastPrim.isResponseFor(Sent);
+                        else
+                        found = ResponseIdentifier(LastPrim.RawPrimitive.ToArray());;
                 }
                 if (found)
                 {
@@ -544,7 +548,7 @@ namespace NetworkLib
         /// </summary>
         public virtual void ClearParsers()
         {
-            _Parsers.Clear();
+            lock (this) _Parsers.Clear();
         }
         #endregion
     }

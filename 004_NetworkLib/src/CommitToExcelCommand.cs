@@ -112,25 +112,21 @@ namespace NetworkLib
                             // Progress counts the row being written, e.g. row index 1 of 4 gives
                             // 50.
                             progress = ((float)i + 1) / Collection.Count * 100;
-                            // Columns are letters counted from 'A', so past 26 fields the char
-                            // goes beyond 'Z' and no longer names a valid column.
-                            char c = 'A';
                             for (int j = 0; j < Collection[i].FieldsToSave.Count; j++)
                             {
                                 // Data starts on row 2 because row 1 holds the bold field names,
-                                // written only while handling the first item.
-                                string s = c.ToString() + (i + 2);
+                                // written only while handling the first item. Field j + 1 names
+                                // the column, so past 26 fields it goes on with AA.
+                                string s = ExcelCellBase.GetAddress(i + 2, j + 1);
                                 Worksheet.Cells[s].Value = Collection[i].FieldsToSave[j].GetValue(Collection[i], null);
 
                                 if (i == 0)
                                 {
                                     // first row
-                                    s = c.ToString() + "1";
+                                    s = ExcelCellBase.GetAddress(1, j + 1);
                                     Worksheet.Cells[s].Value = Collection[i].FieldsToSave[j].Name;
                                     Worksheet.Cells[s].Style.Font.Bold = true;
                                 }
-
-                                c++;
                             }
                         }
                         if (!ExternalPackage)

@@ -55,9 +55,6 @@ namespace NetworkLib
                     ConnectionsFs = new FileStream(Path.Combine(SaveLocation,FileName), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.Read);
                     SXMLSerializer XMLhandle = new SXMLSerializer(ConnectionsFs);
                     Connections = XMLhandle.Deserialize(typeof(QString));
-                    // The stream is closed right after reading so SaveXMLFiles can reopen the same
-                    // file with FileMode.Create.
-                    ConnectionsFs.Dispose();
 
                     //Restore choices from the application settings
                     cmbConnectionChoice.SelectedIndex = Properties.Settings.Default.ConnectionType;
@@ -77,6 +74,12 @@ namespace NetworkLib
                 catch (Exception ex)
                 {
                     MessageBox.Show(ex.Message, "Error loading Connections Configs");
+                }
+                finally
+                {
+                    // The stream is closed after reading, also when reading failed, so
+                    // SaveXMLFiles can reopen the same file with FileMode.Create.
+                    if (ConnectionsFs != null) ConnectionsFs.Dispose();
                 }
                 #endregion
 

@@ -88,7 +88,7 @@ namespace NetworkLib
                         if (Columns[i].Visible || ShowInvisibleCollumns)
                         {
                             sb.Append("\"");
-                            sb.Append(Columns[i].HeaderText);
+                            sb.Append(Columns[i].HeaderText.Replace("\"", "\"\""));
                             sb.Append("\"");
                             sb.Append(FieldSeparator);
                         }
@@ -107,7 +107,7 @@ namespace NetworkLib
                                 if (Rows[j].HeaderCell.Value != null && !string.IsNullOrEmpty(Rows[j].HeaderCell.Value.ToString()))
                                 {
                                     sb.Append("\"");
-                                    sb.Append(Rows[j].HeaderCell.Value.ToString());
+                                    sb.Append(Rows[j].HeaderCell.Value.ToString().Replace("\"", "\"\""));
                                     sb.Append("\"");
                                 }
                                 sb.Append(FieldSeparator);
@@ -122,8 +122,8 @@ namespace NetworkLib
                                     try
                                     {
                                         // A null cell value throws here and is written as an empty
-                                        // quoted field.
-                                        sb.Append(Rows[j].Cells[i].Value.ToString());
+                                        // quoted field. A quote inside the text is doubled.
+                                        sb.Append(Rows[j].Cells[i].Value.ToString().Replace("\"", "\"\""));
                                     }
                                     catch
                                     {

@@ -29,9 +29,10 @@ namespace NetworkLib
             {
                 currentStep = "Getting WorkSheets";
 
+                ExcelPackage Package = null;
                 try
                 {
-                    ExcelPackage Package = new ExcelPackage(File);
+                    Package = new ExcelPackage(File);
 
                     for (int i = 0; i < Package.Workbook.Worksheets.Count; i++)
                     {
@@ -48,13 +49,15 @@ namespace NetworkLib
                             RaiseCommandError(new CommandEventArgs(CommandEvent.Error, e.Message));
                         }
                     }
-                    // Not reached when the loop's own try fails outside the inner catch, leaving
-                    // the package open.
-                    Package.Dispose();
                 }
                 catch (Exception e)
                 {
                     RaiseCommandError(new CommandEventArgs(CommandEvent.Error, e.Message));
+                }
+                finally
+                {
+                    // Also reached when the package fails outside the inner catch.
+                    if (Package != null) Package.Dispose();
                 }
             }
             progress = 100;

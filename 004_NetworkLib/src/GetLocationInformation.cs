@@ -40,7 +40,8 @@ namespace NetworkLib
 
                 if (bAbort)
                 {
-                    // Returning here leaves the response and reader open.
+                    sr.Close();
+                    resp.Close();
                     return;
                 }
 

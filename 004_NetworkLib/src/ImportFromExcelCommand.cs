@@ -105,10 +105,9 @@ namespace NetworkLib
                                 break;
                             }
                             progress = ((float)i + 1) / Collection.Count * 100;
-                            char c = 'A';
                             for (int j = 0; j < Collection[i].FieldsToSave.Count; j++)
                             {
-                                string s = c.ToString() + (i + 2);
+                                string s = ExcelCellBase.GetAddress(i + 2, j + 1);
                                 object v = Worksheet.Cells[s].Value;
 
                                 // An empty cell ends that item's fields; later fields keep their
@@ -123,7 +122,6 @@ namespace NetworkLib
                                 // by reflection.
                                 object o = NetworkLib.Converter.ConvertDataToType(v, Collection[i].FieldsToSave[j].PropertyType, p);
                                 Collection[i].FieldsToSave[j].SetValue(Collection[i], o, null);
-                                c++;
                             }
                         }
                     }
@@ -149,17 +147,18 @@ namespace NetworkLib
 
         public static FileInfo OpenFile_Dialog()
         {
-            OpenFileDialog OpenFileDialog = new OpenFileDialog();
-
-            OpenFileDialog.Title = "Choose Excel file to Import";
-            // Starts the name box with the extension text only.
-            OpenFileDialog.FileName = ".xlsx";
-            OpenFileDialog.Filter = " XLSX Files (*.xlsx)|*.xlsx";
-            OpenFileDialog.FilterIndex = 0;
-
-            if (OpenFileDialog.ShowDialog() == DialogResult.OK)
+            using (OpenFileDialog OpenFileDialog = new OpenFileDialog())
             {
-                return new FileInfo(OpenFileDialog.FileName);
+                OpenFileDialog.Title = "Choose Excel file to Import";
+                // Starts the name box with the extension text only.
+                OpenFileDialog.FileName = ".xlsx";
+                OpenFileDialog.Filter = " XLSX Files (*.xlsx)|*.xlsx";
+                OpenFileDialog.FilterIndex = 0;
+
+                if (OpenFileDialog.ShowDialog() == DialogResult.OK)
+                {
+                    return new FileInfo(OpenFileDialog.FileName);
+                }
             }
 
             return null;

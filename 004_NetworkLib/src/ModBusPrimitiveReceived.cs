@@ -59,14 +59,14 @@ namespace NetworkLib
             protected set;
         }
         /// <summary>
-        /// Read as payload low and high bytes at RawData.Count and RawData.Count plus one, while
-        /// the setter writes at plus two and plus three.
+        /// Read as the low and high bytes at the end of PrimData, where the setter writes them and
+        /// where the whole frame carries them.
         /// </summary>
         public override uint CheckSum
         {
             get
             {
-                return (uint)(PrimData[RawData.Count + 1] << 8) + PrimData[RawData.Count]; 
+                return (uint)(PrimData[PrimData.Count - 1] << 8) + PrimData[PrimData.Count - 2]; 
             }
             set
             {

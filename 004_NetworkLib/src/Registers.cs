@@ -881,9 +881,8 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                     else if (SourceType == typeof(List<String>))
                     {
                         List<String> ts = new List<string>();
-                        // Without a '~' the result is an empty list, even for a non-empty single
-                        // value.
-                        if (((String)d).Contains('~'))
+                        // Values are separated by '~'; only an empty string gives an empty list.
+                        if (((String)d).Length > 0)
                             ts.AddRange(((String)d).Split('~'));
                         return ts;
                     }

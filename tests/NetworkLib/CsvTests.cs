@@ -35,5 +35,21 @@ namespace NetworkLibTests
                 + "\t\"a\"\t\"1\"\t" + Environment.NewLine + "\t\"c\"\t\"\"\t" + Environment.NewLine;
             Assert.Equal(once + once, text);
         }
+
+        [Fact]
+        public void ExportDoublesAQuoteInsideAField()
+        {
+            var file = new FileInfo(Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv"));
+            using (var dgv = new DataGridView { AllowUserToAddRows = false })
+            {
+                dgv.Columns.Add("Name", "Name");
+                dgv.Rows.Add("say \"hi\"");
+                new ExportGridToCSV(file, dgv).Do();
+            }
+
+            string text = File.ReadAllText(file.FullName, Encoding.Unicode);
+            file.Delete();
+            Assert.Equal(Environment.NewLine + "\t\"Name\"\t" + Environment.NewLine + "\t\"say \"\"hi\"\"\"\t" + Environment.NewLine, text);
+        }
     }
 }

@@ -17,6 +17,14 @@ namespace NetworkLibTests
         public double Level { get; set; }
     }
 
+    public class WideExcelItem : SavableObject
+    {
+        // 26 columns of Name, then Level in column AA.
+        public WideExcelItem() : base(Enumerable.Repeat("Name", 26).Concat(new[] { "Level" }).ToArray()) { }
+        public string Name { get; set; }
+        public double Level { get; set; }
+    }
+
     public class ExcelTests : IDisposable
     {
         readonly string Name = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xlsx");
@@ -75,6 +83,29 @@ namespace NetworkLibTests
                 Assert.Equal(new[] { 1.5, 2 }, items.Cast<ExcelItem>().Select(i => i.Level));
             }
             Assert.Equal(new[] { "ExcelItem" }, names.WorkSheets);
+        }
+
+        [Fact]
+        public void FieldsPast26GoOnInColumnAAAndComeBack()
+        {
+            var cmd = Run(new CommitToExcelCommand(new WideExcelItem { Name = "w", Level = 3 }, File));
+            var back = new WideExcelItem();
+            Run(new ImportFromExcelCommand(back, File));
+
+            Assert.False(cmd.state.HasFlag(ProgressCommandState.Error));
+            using (var pck = new ExcelPackage(File))
+            {
+                var ws = pck.Workbook.Worksheets["WideExcelItem"];
+                Assert.Equal("Level", ws.Cells["AA1"].Value);
+                Assert.Equal(3.0, ws.Cells["AA2"].Value);
+            }
+            Assert.Equal(3.0, back.Level);
+        }
+
+        [Fact]
+        public void SingleStoredValueBecomesAOneItemList()
+        {
+            Assert.Equal(new List<string> { "one" }, NetworkLib.Converter.ConvertDataToType("one", typeof(List<string>)));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -62,6 +63,35 @@ namespace NetworkLib.Tests
             finally
             {
                 listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void UnreadableConnectionsFileIsClosedForTheSave()
+        {
+            string path = Path.Combine(Directory.GetParent(Directory.GetParent(Application.UserAppDataPath).ToString()).ToString(), "Connections.xml");
+            string saved = File.Exists(path) ? File.ReadAllText(path) : null;
+            File.WriteAllText(path, "not xml");
+            // The load error is shown in a modal box; a timer closes it from inside its loop.
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (o, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.Text == "Error loading Connections Configs").ToList())
+                    box.Close();
+            };
+            timer.Start();
+            try
+            {
+                using (var strip = new ConnectionToolStrip())
+                {
+                    // The file can be rewritten, as SaveXMLFiles does when the form closes.
+                    using (new FileStream(path, FileMode.Create, FileAccess.ReadWrite, FileShare.Read)) { }
+                }
+            }
+            finally
+            {
+                timer.Dispose();
+                if (saved != null) File.WriteAllText(path, saved); else File.Delete(path);
             }
         }
     }

@@ -67,6 +67,7 @@ namespace NetworkLibTests
             var reply = Request(3);
             Assert.True(reply.isAck);
             Assert.Equal(new byte[] { 0x12, 0x34 }, reply.RawData.ToArray());
+            Assert.Equal((uint)CRC16.ComputeCrc(new byte[] { 1, 3, 2, 0x12, 0x34 }), reply.CheckSum);
         }
 
         [Fact]
@@ -85,6 +86,35 @@ namespace NetworkLibTests
             // A reply that the ResponseIdentifier refuses is no answer either: it is retried, then null.
             Assert.Null(Com.MakeRequest(new RequestParameters(Frame(1, 3, 0, 0, 0, 1), new AbortContext(), responseIdentifier: b => false) { Retries = 1, Timeout = 300 }));
             Assert.Equal(5, FramesReceived);
+        }
+
+        class FedConnection : DummyConnection
+        {
+            public void Feed(params byte[] data) { RaiseDataReceived(data); }
+        }
+
+        [Fact]
+        public void HeldBackFrameIsChainedOnceIntoTheFrameAroundIt()
+        {
+            // A SYRITIA frame carrying another as its data: the inner one completes first and is held
+            // back until the outer one, whose checksum comes in a later chunk, completes.
+            var inner = new byte[] { 0x20, 0x03, 0x01, 0x05, 0x02, 0xD5 };
+            var outer = new byte[] { 0x20, 0x09, 0x01, 0x05, 0x81 }.Concat(inner).ToList();
+            outer.Add((byte)(0x100 - outer.Sum(b => b) % 256));
+            using (var com = new BaseCommunicationPattern())
+            {
+                var fed = new FedConnection();
+                com.AddParser(typeof(ZenleTia.RALDARENParser));
+                com.LoadConnection(fed);
+                GenericPrimitiveReceived got = null;
+                com.OnPrimitiveReceived += (s, e) => got = e.Prim;
+                fed.Feed(outer.Take(outer.Count - 1).ToArray());
+                Assert.Null(got);
+                fed.Feed(outer.Last());
+                Assert.Equal(0x81u, got.Command);
+                Assert.Equal(inner, got.SubPrim.RawPrimitive);
+                Assert.Null(got.SubPrim.SubPrim);
+            }
         }
 
         public void Dispose()
