@@ -93,11 +93,10 @@ namespace NetworkLib
                     {
                         items.Add((ISavableObject)Activator.CreateInstance(ItemType));
 
-                        char c = 'A';
                         bool nullthing = false;
                         for (int j = 0; j < items[i].FieldsToSave.Count; j++)
                         {
-                            string s = c.ToString() + (i + 2);
+                            string s = ExcelCellBase.GetAddress(i + 2, j + 1);
 
                             object v = Worksheet.Cells[s].Value;
                             if (v != null)
@@ -117,7 +116,6 @@ namespace NetworkLib
                                 }
                                 break;
                             }
-                            c++;
                         }
                         if (nullthing)
                         {

@@ -91,6 +91,7 @@ namespace NetworkLibTests
             var cmd = Run(new CommitToExcelCommand(new WideExcelItem { Name = "w", Level = 3 }, File));
             var back = new WideExcelItem();
             Run(new ImportFromExcelCommand(back, File));
+            var got = Run(new GetFromExcelCommand(typeof(WideExcelItem), File));
 
             Assert.False(cmd.state.HasFlag(ProgressCommandState.Error));
             using (var pck = new ExcelPackage(File))
@@ -100,6 +101,7 @@ namespace NetworkLibTests
                 Assert.Equal(3.0, ws.Cells["AA2"].Value);
             }
             Assert.Equal(3.0, back.Level);
+            Assert.Equal(3.0, ((WideExcelItem)got.Collection.Single()).Level);
         }
 
         [Fact]
