@@ -152,8 +152,8 @@ namespace NetworkLib
 
                         }
                         // Only the first register decides for the whole group; an empty group
-                        // throws here on the index.
-                        if(CastAsData[0].isBlank||CastAsData[0].isEnd)
+                        // is skipped.
+                        if(CastAsData.Count > 0 && (CastAsData[0].isBlank||CastAsData[0].isEnd))
                         {
                             ReadListCommand cmd = new ReadListCommand(RegisterLocation[i], CastAsData, EndsOn.NoMoreElements);
                             CommandManager.Run(cmd,true);
@@ -424,15 +424,18 @@ namespace NetworkLib
             {
                 try
                 {
-                    // If OnDataFetched throws, DataFetching is left true and later user edits are
-                    // suppressed until another fetch ends normally.
+                    // DataFetching is cleared in the finally, so a throwing OnDataFetched does not
+                    // suppress later user edits.
                     DataFetching = true;
                     OnDataFetched(CallingRegister);
-                    DataFetching = false;
                 }
                 catch (Exception ex)
                 {
                     OnException(ex);
+                }
+                finally
+                {
+                    DataFetching = false;
                 }
             }
         }
@@ -453,9 +456,19 @@ namespace NetworkLib
 
         void RaisePropertyChanged(RegisterData CallingRegister, PropertyChangedEventArgs e)
         {
-            DataFetching = true;
-            OnPropertyChanged(CallingRegister, e);
-            DataFetching = false;
+            try
+            {
+                DataFetching = true;
+                OnPropertyChanged(CallingRegister, e);
+            }
+            catch (Exception ex)
+            {
+                OnException(ex);
+            }
+            finally
+            {
+                DataFetching = false;
+            }
         }
 
         //====================================================================================
@@ -504,8 +517,8 @@ namespace NetworkLib
         }
         protected override void Dispose(bool disposing)
         {
-            _LoadedRegisters.Clear();
-            _FetchOnLoad.Clear();
+            // Unsubscribes from the registers, so they no longer keep this control alive.
+            ClearRegisters();
             ControlDevice = null;
             base.Dispose(disposing);
         }

@@ -120,10 +120,10 @@ namespace NetworkLib
                 {
                     OnListChanged(new ElementListChangedEventArgs((args as ElementListChangedEventArgs).ListChangedType, item, IndexOf(item)));
                 }
-                else if (!contains)
+                else if (!contains && (args as ElementListChangedEventArgs).ListChangedType != ListChangedType.ItemDeleted)
                 {
                     // A new item is appended and the list re-sorted, so the event carries its
-                    // index after sorting.
+                    // index after sorting; a deletion of an item this view does not hold is ignored.
                     Items.Add(item);
                     Sort();
                     OnListChanged(new ElementListChangedEventArgs(ListChangedType.ItemAdded, item, IndexOf(item)));
@@ -132,10 +132,14 @@ namespace NetworkLib
             }
             else
             {
-                // Other change kinds are passed on; only Reset also clears the visible items, and
-                // they are not refilled here.
+                // Other change kinds are passed on; only Reset also refills the visible items from
+                // the source, in the current sort order.
                 if ((args as ElementListChangedEventArgs).ListChangedType == ListChangedType.Reset)
+                {
                     Items.Clear();
+                    foreach (var t in m_originalList) Items.Add(t);
+                    Sort();
+                }
                 OnListChanged(new ElementListChangedEventArgs((args as ElementListChangedEventArgs).ListChangedType, sender, (args as ElementListChangedEventArgs).NewIndex));
             }
         }
@@ -167,9 +171,8 @@ namespace NetworkLib
 
         public void Sort(string property, ListSortDirection direction, bool ignoreCase = false)
         {
-            // Looks up properties on this list type, not on T, so a name of an item property may
-            // give null and the sort below would fail.
-            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(this.GetType());
+            // Looks up the item properties of T; an unknown name gives null and no sort is applied.
+            PropertyDescriptorCollection properties = TypeDescriptor.GetProperties(typeof(T));
             Sort(properties.Find(property, ignoreCase), direction);
         }
 
@@ -180,7 +183,7 @@ namespace NetworkLib
         }
 
         /// <summary>
-        /// Static per closed type T; shared by every instance and not guarded by a lock.
+        /// Static per closed type T; shared by every instance and guarded by a lock on itself.
         /// </summary>
         static Dictionary<string, Func<List<T>, IEnumerable<T>>> cachedOrderByExpressions = new Dictionary<string, Func<List<T>, IEnumerable<T>>>();
         protected override void ApplySortCore(PropertyDescriptor prop, ListSortDirection direction)
@@ -194,14 +197,19 @@ namespace NetworkLib
             // The key joins the type GUID, property name and method name, e.g. a GUID + "Age" +
             // "OrderByDescending", so each property and direction compiles once.
             string key = typeof(T).GUID + prop.Name + orderByMethodName;
-            if (!cachedOrderByExpressions.ContainsKey(key))
-                CreateOrderByMethod(prop, orderByMethodName, key);
+            Func<List<T>, IEnumerable<T>> orderBy;
+            lock (cachedOrderByExpressions)
+            {
+                if (!cachedOrderByExpressions.ContainsKey(key))
+                    CreateOrderByMethod(prop, orderByMethodName, key);
+                orderBy = cachedOrderByExpressions[key];
+            }
 
             // Events are muted while the items are rebuilt so the grid does not get one event per
             // re-inserted row.
             bool pre = RaiseListChangedEvents;
             RaiseListChangedEvents = false;
-            ResetItems(cachedOrderByExpressions[key].Invoke(Items.ToList()).ToList());
+            ResetItems(orderBy.Invoke(Items.ToList()).ToList());
             RaiseListChangedEvents = pre;
         }
 
@@ -225,7 +233,7 @@ namespace NetworkLib
             // Compile and cache it.
             var expr = Expression.Lambda<Func<List<T>, IEnumerable<T>>>(orderByCall, new ParameterExpression[] { source });
             // Add throws if the key already exists, so this is only called after the ContainsKey
-            // check.
+            // check, under the same lock.
             cachedOrderByExpressions.Add(cacheKey, expr.Compile());
         }
 
@@ -237,8 +245,8 @@ namespace NetworkLib
         /// </summary>
         protected override void RemoveSortCore()
         {
-            // Restores the source order; sortProperty is kept, so the next add re-applies the old
-            // sort.
+            // Restores the source order and forgets the sort, so the next add does not re-apply it.
+            sortProperty = null;
             populateBaseList(this, this.m_originalList);
         }
 
@@ -342,12 +350,13 @@ namespace NetworkLib
         }
         public void RemoveBatch(IEnumerable<T> batch)
         {
-            // Per-item events are muted on the source and one Reset is raised afterwards; the
-            // visible list is not updated item by item here.
+            // Per-item events are muted on the source and one source Reset is raised afterwards,
+            // which refills this and every other view over it.
             m_originalList.RaiseListChangedEvents = false;
             foreach (var t in batch)
                 m_originalList.Remove(t);
             m_originalList.RaiseListChangedEvents = true;
+            m_originalList.ResetBindings();
             DoFilterAndSort();
         }
 
@@ -427,6 +436,7 @@ namespace NetworkLib
         }
         public void Dispose()
         {
+            m_originalList.ListChanged -= originalList_ListChanged;
             if (threadHelper != null)
                 threadHelper.Dispose();
             // The finalizer calls Dispose too; this stops a second run after an explicit call.
@@ -473,8 +483,8 @@ namespace NetworkLib
         }
 
         /// <summary>
-        /// Blocks until the timer has run the call; pumps messages when on the UI thread so the
-        /// timer can still tick.
+        /// Blocks until the timer has run the call; pumps messages when on the UI thread, or when no
+        /// form is open, so the timer can still tick.
         /// </summary>
         public virtual void SInvoke(Action<N> sub, N args)
         {
@@ -488,7 +498,7 @@ namespace NetworkLib
             while (!eb.IsRaised)
             {
                 Thread.Sleep(1);
-                if (Application.OpenForms.Count > 0 && !Application.OpenForms[0].InvokeRequired)
+                if (Application.OpenForms.Count == 0 || !Application.OpenForms[0].InvokeRequired)
                     Application.DoEvents();
             }
         }
@@ -521,10 +531,17 @@ namespace NetworkLib
             }
 
             // Calls run outside the lock so a handler can queue more events without blocking;
-            // those run on the next tick.
+            // those run on the next tick. A failing call is reported and the rest still run.
             for (int i =0; i < eventList.Count; i++)
             {
-                eventList[i].Ac(eventList[i].obj);
+                try
+                {
+                    eventList[i].Ac(eventList[i].obj);
+                }
+                catch (Exception ex)
+                {
+                    AppMessage.Reporter.Report(ex, "Error Raising Queued Event", MessageType.InternalError);
+                }
                 // Set after the call, so SInvoke waits until the handler has returned.
                 eventList[i].IsRaised = true;
             }

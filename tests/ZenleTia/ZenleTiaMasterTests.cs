@@ -241,5 +241,22 @@ namespace Tests.ZenleTia
             Click(grid, "Fetch_Selected");
             WaitFor(() => Master.UserPreferedRouters2[0].Value == 0x0102 && Master.UserPreferedRouters2[1].Value == 0x0304);
         }
+
+        [Fact]
+        public void RegisterGridGlueGivesTheRegistersOfAColumn()
+        {
+            var grid = new RegisterGridGlue();
+            new Form().Controls.Add(grid);
+            grid.DataSource = Master.DListGrid;
+            int column = grid.Columns["ATUValue"].Index;
+            grid.ClearSelection();
+            grid.Rows[0].Cells[column].Selected = true;
+            grid.Rows[2].Cells[column].Selected = true;
+            var selection = grid.GetSelection(column);
+            Assert.Equal(2, selection.Count);
+            Assert.Same(Master.ATUNumbers[0], selection[0]);
+            Assert.Same(Master.ATUNumbers[2], selection[1]);
+            Assert.Same(Master.ATUNumbers[1], grid.GetAll(column)[1]);
+        }
     }
 }

@@ -69,7 +69,8 @@ namespace NetworkLib.GUIHelp
         #region IRegisterGridView Members
 
         /// <summary>
-        /// Only cells in the given column are tested for selection.
+        /// Only cells in the given column are tested for selection; each selected row gives the
+        /// register its AlignedRegisters ties to that column's property.
         /// </summary>
         public List<RegisterData> GetSelection(int Column)
         {
@@ -77,7 +78,7 @@ namespace NetworkLib.GUIHelp
             for (int i = 0; i < this.Rows.Count; i++)
             {
                 if (this.Rows[i].Cells[Column].Selected) {
-                    Sel.Add((RegisterData)this.Rows[i].DataBoundItem);
+                    Sel.Add(((AlignedRegisters)this.Rows[i].DataBoundItem).GetRegisterByFieldName(this.Columns[Column].DataPropertyName));
                 }
             }
             return Sel;
@@ -88,7 +89,7 @@ namespace NetworkLib.GUIHelp
             List<RegisterData> Sel = new List<RegisterData>();
             for (int i = 0; i < this.Rows.Count; i++)
             {
-                Sel.Add((RegisterData)this.Rows[i].DataBoundItem);
+                Sel.Add(((AlignedRegisters)this.Rows[i].DataBoundItem).GetRegisterByFieldName(this.Columns[Column].DataPropertyName));
             }
             return Sel;
         }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace NetworkLib.GUIHelp
@@ -25,7 +26,7 @@ namespace NetworkLib.GUIHelp
         string SaveDirectory = "";
         int InvokesCalled = 0;
 
-        System.Collections.Generic.List<RegisterData> GridClipBoard = new List<RegisterData>();
+        System.Collections.Generic.List<byte[]> GridClipBoard = new List<byte[]>();
         bool AutoRefreshEnabled = true;
         System.Collections.IList LastList;
         
@@ -95,7 +96,8 @@ namespace NetworkLib.GUIHelp
         }
         private void Copy(){
             GridClipBoard.Clear();
-            GridClipBoard.AddRange(GetSelection());
+            // The values are kept as bytes, so later fetches or edits of the rows do not change them.
+            foreach (RegisterData R in GetSelection()) GridClipBoard.Add((byte[])R.toByte().Clone());
             
         }
         private void Paste(){
@@ -112,9 +114,9 @@ namespace NetworkLib.GUIHelp
                     for (int i = 0; i < T.Count; i++)
                     {
                         // The clipboard repeats across the selection: 2 copied rows pasted into 5
-                        // give sources 0,1,0,1,0. Values pass through toByte/fromByte into the
+                        // give sources 0,1,0,1,0. The copied bytes pass through fromByte into the
                         // target rows' own objects.
-                        T[i].fromByte(GridClipBoard[i%GridClipBoard.Count].toByte());
+                        T[i].fromByte(GridClipBoard[i%GridClipBoard.Count]);
                     }
                     AutoRefreshEnabled = true;
                     this.Refresh();
@@ -124,6 +126,7 @@ namespace NetworkLib.GUIHelp
         
         private void Delete()
         {
+            if (ReadOnly) return;
             List<RegisterData> T = GetSelection();
             for (int i = 0; i < T.Count; i++)
             {
@@ -252,11 +255,11 @@ namespace NetworkLib.GUIHelp
             {
                 if (this.InvokeRequired)
                 {
-                    InvokesCalled++;
+                    Interlocked.Increment(ref InvokesCalled);
                     this.BeginInvoke(new Action<object, EventArgs>(this.Item_OnDataFetched), new object[] { sender, e });
                     return;
                 }
-                InvokesCalled--;
+                Interlocked.Decrement(ref InvokesCalled);
                 if (InvokesCalled == 0)
                 {
                     this.Refresh();
@@ -308,9 +311,8 @@ namespace NetworkLib.GUIHelp
                     for (int i = 0; i < this.Columns.Count; i++)
                     {
                         R = new ToolStripMenuItem(this.Columns[i].HeaderText);
-                        // The whole file text is searched by substring, so a column name inside
-                        // another hidden name also counts as hidden.
-                        R.Checked = !T.Contains(this.Columns[i].Name);
+                        // The file holds one hidden column name per line; only a whole line matches.
+                        R.Checked = Array.IndexOf(T.Split('\r', '\n'), this.Columns[i].Name) < 0;
                         R.Click += new EventHandler(ViewItem_Click);
                         SetViewVisible(R);
                         View.DropDownItems.Add(R);
@@ -389,19 +391,30 @@ namespace NetworkLib.GUIHelp
         }
         #endregion
         /// <summary>
-        /// Hidden column names are written one per line. The next data source change reads them
-        /// back.
+        /// Hidden column names are written one per line on an explicit dispose, not from the
+        /// finalizer; a failed write is reported. The next data source change reads them back.
         /// </summary>
         protected override void Dispose(bool disposing)
         {
-            StreamWriter Writer = new StreamWriter(new FileStream(Path.Combine(SaveDirectory, this.Name), FileMode.Create, FileAccess.ReadWrite, FileShare.Read));
-            for (int i = 0; i < this.Columns.Count; i++)
+            if (disposing)
             {
-                if(!this.Columns[i].Visible){
-                    Writer.WriteLine(this.Columns[i].Name);
+                try
+                {
+                    using (StreamWriter Writer = new StreamWriter(new FileStream(Path.Combine(SaveDirectory, this.Name), FileMode.Create, FileAccess.ReadWrite, FileShare.Read)))
+                    {
+                        for (int i = 0; i < this.Columns.Count; i++)
+                        {
+                            if(!this.Columns[i].Visible){
+                                Writer.WriteLine(this.Columns[i].Name);
+                            }
+                        }
+                    }
+                }
+                catch (Exception ee)
+                {
+                    AppMessage.Reporter.Report(ee, "Error Saving Settings For : " + this.Name, MessageType.InternalError);
                 }
             }
-            Writer.Dispose();
             base.Dispose(disposing);
         }
     }
