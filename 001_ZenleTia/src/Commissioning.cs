@@ -14,7 +14,6 @@ namespace ZenleTia
         public AddSlaveToNetwork(bool slave = false)
             : base(0, false, null, slave ? SYRITIARegisterInfo.AddSlaveToSlaveListRegister : SYRITIARegisterInfo.AddSlaveToListRegister)
         {
-            // Slave is stored but never read by the shown code.
             Slave = slave;
         }
 
@@ -59,8 +58,7 @@ namespace ZenleTia
         }
 
         /// <summary>
-        /// Switching this on or off swaps the register and drops the slave-list choice made in the
-        /// constructor.
+        /// Switching this off goes back to the list register chosen in the constructor.
         /// </summary>
         public bool ConfigureONAdd
         {
@@ -70,7 +68,7 @@ namespace ZenleTia
                 if (value)
                     Regi = SYRITIARegisterInfo.AddSlaveToNetworkRegister;
                 else
-                    Regi = SYRITIARegisterInfo.AddSlaveToListRegister;
+                    Regi = Slave ? SYRITIARegisterInfo.AddSlaveToSlaveListRegister : SYRITIARegisterInfo.AddSlaveToListRegister;
             }
         }
 
@@ -150,9 +148,7 @@ namespace ZenleTia
         {
             get
             {
-                // The getter reads bytes 0-5, but the setter writes to bytes 2-7, so the string
-                // returned mixes router and MAC bytes.
-                return Converter.ByteArrayToString(Data, "X2", 0, 6);
+                return Converter.ByteArrayToString(Data, "X2", 2, 6);
             }
             set
             {

@@ -50,8 +50,10 @@ namespace ZenleTia
                     Par = ParsingState.Address;
                     LastPrimitiveReceived.Length = b;
                     // Length counts address, ID and command, so 3 means no data bytes follow. A
-                    // length below 3 would make the data state never finish.
-                    if (b == 3)
+                    // length below 3 is no frame: the parser waits for the next start byte.
+                    if (b < 3)
+                        ResetParser();
+                    else if (b == 3)
                         HasData = false;
                     break;
                 case ParsingState.Address:

@@ -150,6 +150,15 @@ namespace ZenleTia
                     }
 
                     break;
+                case SYRITIACommands.Passthrough:
+                case SYRITIACommands.Broadcast_Passthrough:
+                case SYRITIACommands.Broadcast_WriteRemote:
+                    // These carry their data as it is.
+                    for (int i = 0; i < prim.Data.Length; i++)
+                    {
+                        dataBlock.Add(prim.Data[i]);
+                    }
+                    break;
                 case SYRITIACommands.Multicast_Passthrough:
                     // Caster and TargetGroups are sent as 16-bit big-endian values.
                     dataBlock.Add((byte)(syritiaPrim.Caster >> 8));

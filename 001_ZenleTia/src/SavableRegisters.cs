@@ -98,8 +98,8 @@ namespace ZenleTia
             get { return Data[0]; }
             set
             {
-                // Unlike UshortRegister, this raises no property-changed notice.
                 Data[0] = value;
+                RaisePropertyChanged("Value");
             }
         }
 

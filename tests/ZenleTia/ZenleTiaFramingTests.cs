@@ -47,6 +47,13 @@ namespace Tests.ZenleTia
             Assert.Equal("20 08 01 05 00 8C 00 00 00 08 3E", Converter.ByteArrayToString(master.Protocol.BuildPrimitive(read, false)));
             Assert.Equal("20 0F 01 05 04 05 00 11 22 33 44 55 8C 00 00 00 08 2F", Converter.ByteArrayToString(slave.Protocol.BuildPrimitive(read, false)));
             Assert.Equal(120u, master.Protocol.GetMaxRequestLength(ProtocolBuilder.RequestType.Write));
+            var passthrough = new SYRITIAPrimitiveSent { Command = SYRITIACommands.Passthrough, Address = 1, MessageID = 5, Data = new byte[] { 0x01, 0x02 } };
+            Assert.Equal("20 05 01 05 03 01 02 CF", Converter.ByteArrayToString(master.Protocol.BuildPrimitive(passthrough, false)));
+            // The configure payload is the router, then the MAC.
+            var configure = new ConfigureSlave();
+            configure.Router = 0x0102;
+            configure.Mac = "001122334455";
+            Assert.Equal("00 11 22 33 44 55", configure.Mac);
         }
 
         [Theory]
@@ -75,6 +82,15 @@ namespace Tests.ZenleTia
             var p = Parse(frame);
             Assert.False(p.isPrimitiveValid);
             Assert.False(p.isResponse);
+        }
+
+        [Fact]
+        public void ALengthBelowThreeIsNoFrameAndTheNextFrameIsRead()
+        {
+            var p = Parse(new byte[] { 0x20, 0x02 }.Concat(Frame("20 04 01 05 81 12")).ToArray());
+            Assert.NotNull(p);
+            Assert.True(p.isAck);
+            Assert.Equal(new byte[] { 0x12 }, p.RawData);
         }
 
         [Theory]

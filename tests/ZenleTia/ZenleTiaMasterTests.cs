@@ -58,6 +58,11 @@ namespace Tests.ZenleTia
             stranger.Mac.MacAddress = "AABBCCDDEEFF";
             Assert.Contains("Nack", Fails(new ReadSYRITIAListCommand(stranger, stranger.SoftwareVersion)));
             var slave = AddSlave("001122334455");
+            // The slave answers a read past the register's end with a failure status.
+            var group = new GroupID { index = 1 };
+            group.Value = 5;
+            Assert.StartsWith("14 ", Fails(new ReadSYRITIAListCommand(slave, group)));
+            Assert.Equal(5, group.Value);
             Master.LegacyMode = true;
             Assert.Equal("Unsupported Operation", Fails(new ReadSYRITIAListCommand(slave, slave.SoftwareVersion)));
             Master.LegacyMode = false;
@@ -207,6 +212,20 @@ namespace Tests.ZenleTia
             form.Show();
             Application.DoEvents();
             Assert.Equal(1, Field<DataGridView>(ctl, "dgvList").Rows.Count);
+            var registers = Field<SmartBindingList<XMLADERegister>>(ctl, "Registers");
+
+            // A cut-off register file leaves the list empty and the file closed; send then does
+            // nothing, nor with a register no table knows.
+            string cut = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(cut, "<Root>");
+            ctl.GetType().GetMethod("LoadFile", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(ctl, new object[] { cut });
+            Assert.Empty(registers);
+            new System.IO.FileStream(cut, System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.None).Dispose();
+            System.IO.File.Delete(cut);
+            Click(ctl, "btnSendRequest_Click");
+            registers.Add(new XMLADERegister { Name = "Unknown", RegisterNumber = 250, ElementCount = 1, Lenght = 1 });
+            Click(ctl, "btnSendRequest_Click");
+            Click(ctl, "MulticastRequestBuilderControl_VisibleChanged");
 
             Field<ComboBox>(ctl, "cbxRegister").SelectedIndex = 0;
             Click(ctl, "cbxRegister_SelectedIndexChanged");

@@ -292,7 +292,12 @@ namespace ZenleTia.Commands
                             }
                             
                             if(currentDevice.LegacyMode)
+                            {
                             	this.RaiseCommandError(new CommandEventArgs(CommandEvent.ErrorOccurred, "Unsupported Operation"));
+                            	device.GetCom().OnPrimitiveReceived -= handler;
+                            	DoingRequests = false;
+                            	return;
+                            }
                             else if (recieved != null)
                                 recieved = ReadPLRX();
                         }
@@ -342,9 +347,10 @@ namespace ZenleTia.Commands
                                     			sb.Append(fullresult[7].ToString("X2"));
                                     			sb.Append(" ");
                                     			sb.Append(RALDARENPrimitiveReceived.NackInfo.GetNack(fullresult[7]));
-                                    			// A failed status leaves result empty, so parsing
-                                    			// sees no data and elements are filled with zeros.
+                                    			// A failed status is a data error: the elements are
+                                    			// left as they were.
                                     			RaiseCommandError(new CommandEventArgs(CommandEvent.ErrorOccurred, sb.ToString()));
+                                    			dataError = true;
                                     		}
                                     		else
                                     		{
@@ -381,6 +387,7 @@ namespace ZenleTia.Commands
                                     string reason = recieved.BuildComment();
                                     this.currentStep = reason;
                                     this.RaiseCommandError(new CommandEventArgs(CommandEvent.ErrorOccurred, reason));
+                                    DoingRequests = false;
                                     return;
                                 }
 
@@ -388,6 +395,7 @@ namespace ZenleTia.Commands
                             else
                             {
                             	this.RaiseCommandError(new CommandEventArgs(CommandEvent.ErrorOccurred, "Transaction timed out"));
+                                DoingRequests = false;
                                 return;
                             }
                             

@@ -112,11 +112,12 @@ namespace ZenleTia.GraphicalControls
 
         private void LoadFile(string FileName)
         {
+            FileStream fs = null;
             try
             {
                 // OpenOrCreate makes an empty file when none exists; any error while reading
-                // leaves the register list as far as it got and is ignored.
-                FileStream fs = new FileStream(FileName, FileMode.OpenOrCreate);
+                // leaves the register list as far as it got and is ignored, and closes the file.
+                fs = new FileStream(FileName, FileMode.OpenOrCreate);
                 NetworkLib.SXMLSerializer serializer = new NetworkLib.SXMLSerializer(fs);
                 Registers.Clear();
                 List<object> o = serializer.Deserialize(typeof(XMLADERegister));
@@ -130,12 +131,20 @@ namespace ZenleTia.GraphicalControls
                 // length choices for the first register.
                 cbxRegister.SelectedIndex = 0;
             }
-            catch { }
+            catch
+            {
+                if (fs != null)
+                    fs.Close();
+            }
         }
 
         private void cbxRegister_SelectedIndexChanged(object sender, EventArgs e)
         {
             XMLADERegister reg = cbxRegister.SelectedItem as XMLADERegister;
+            // The list is filled before a device is loaded and cleared on each reload; the choices
+            // wait for a register and a device.
+            if (reg == null || ControlDevice == null)
+                return;
             uint maxBytes = ControlDevice.Protocol.GetMaxRequestLength(NetworkLib.ProtocolBuilder.RequestType.Write);
 
             string[] elements = new string[reg.ElementCount];
@@ -203,7 +212,7 @@ namespace ZenleTia.GraphicalControls
 
                 // Searches every register table for the entry whose number matches the selected
                 // register and stops at the first match.
-                for(int i=0 ; i <SYRITIARegisterInfo.RegisterBase.registers.Count ; i++)
+                for(int i=0 ; xmlReg != null && i <SYRITIARegisterInfo.RegisterBase.registers.Count ; i++)
                 {
                     bool found = false;
                     for (int j = 0; j < SYRITIARegisterInfo.RegisterBase.registers[i].Count; j++)
@@ -221,6 +230,9 @@ namespace ZenleTia.GraphicalControls
                         break;
                 }
 
+                // With no register selected, or one no table knows, there is nothing to write.
+                if (regpar == null)
+                    return;
                 PrimSent.Register = regpar;
                 // Each listed device records the register name here, which the read-back menu
                 // later uses to find the register again.
@@ -229,8 +241,8 @@ namespace ZenleTia.GraphicalControls
                 
                 // The chosen length is in bytes, so it is divided by the element size to get an
                 // element count; a length of 8 with 4-byte elements sends 2 elements starting at
-                // the chosen index.
-                PrimSent.ElementCount = Convert.ToInt32(cbxLength.SelectedItem) / regpar.ElementLength;
+                // the chosen index, and no more than the register has from there.
+                PrimSent.ElementCount = Math.Min(Convert.ToInt32(cbxLength.SelectedItem) / regpar.ElementLength, xmlReg.ElementCount - Convert.ToInt32(cbxElement.SelectedItem));
                 PrimSent.FirstElement = Convert.ToInt32(cbxElement.SelectedItem);
             }
             else
