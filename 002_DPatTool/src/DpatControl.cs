@@ -232,6 +232,11 @@ namespace DPatTool
         // repaints the control so new data is reflected
         void SignalCommand_OnCommandCompleted(object sender, CommandEventArgs e)
         {
+            if (InvokeRequired)
+            {
+                BeginInvoke(new Action<object, CommandEventArgs>(SignalCommand_OnCommandCompleted), sender, e);
+                return;
+            }
             pnRoutingPanel.Invalidate(new Rectangle(0, 0, ImageDimensionX, ImageDimensionY));
         }
 
@@ -400,6 +405,8 @@ namespace DPatTool
             RecursiveRender(D2, D, MaxRouting);
 
             g.DrawImageUnscaledAndClipped(b, new Rectangle(0,0, ImageDimensionX, ImageDimensionY));
+            D2.Dispose();
+            b.Dispose();
         }
 
         // render call back
@@ -547,6 +554,7 @@ namespace DPatTool
             Settings.Default.StartAnalyze = (int)udStart.Value;
             Settings.Default.EndAnalyze = (int)udEnd.Value;
             Settings.Default.Save();
+            base.OnVisibleChanged(e);
         }
 
         // trace routes and update signal quality

@@ -33,9 +33,10 @@ namespace DPatTool
                 return;
             }
 
+            ExcelPackage pkg = null;
             try
             {
-                ExcelPackage pkg = new ExcelPackage(File);
+                pkg = new ExcelPackage(File);
 
                 // Existing sheets are reused so that earlier rows are kept.
                 ExcelWorksheet RouteVisuals = pkg.Workbook.Worksheets[RVisual];
@@ -94,12 +95,16 @@ namespace DPatTool
                 }
 
                 pkg.Save();
-                pkg.Dispose();
                 
             }
             catch (Exception e)
             {
                 RaiseCommandError(new CommandEventArgs(CommandEvent.Error, e.Message));
+            }
+            finally
+            {
+                if (pkg != null)
+                    pkg.Dispose();
             }
 
             progress = 100;
@@ -151,7 +156,7 @@ namespace DPatTool
                 {
                     RouteVisuals.Cells[Column.ToString() + VisualOffSet].Value = Target.Index;
                 
-                    if (Target.Router_Ref.isLocal)
+                    if (Target.Router_Ref != null && Target.Router_Ref.isLocal)
                     {
                         // The forward reading is shown only for a hop whose router is the local
                         // unit, taken from Master.Signals at Index - 1.

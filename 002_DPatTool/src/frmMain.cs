@@ -180,6 +180,7 @@ namespace DPatTool
             {
                 LoadOptions();
             }
+            f.Dispose();
         }
 
         private void advancedModeToolStripMenuItem_Click(object sender, EventArgs e)

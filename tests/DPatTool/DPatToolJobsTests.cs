@@ -57,6 +57,12 @@ namespace DPatTool.Tests
                 second.Close();
                 second.Dispose();
                 Menu(s.Form, "hexDisplayToolStripMenuItem").PerformClick();
+
+                // Leaving the Routing screen tells the control's VisibleChanged subscribers.
+                bool hidden = false;
+                s.Pat.VisibleChanged += (o, e) => hidden = !s.Pat.Visible;
+                Get<RegisterBrowserControl>(s.Form, "registerBrowserControl1").SelectNode(2);
+                Assert.True(hidden);
             }
         }
 
@@ -249,6 +255,18 @@ namespace DPatTool.Tests
                 Assert.Equal(9, Convert.ToInt32(visual.Cells["C30"].Value));
                 Assert.Equal(1, Convert.ToInt32(visual.Cells["E30"].Value));
                 Assert.Equal(0, Convert.ToInt32(visual.Cells["G30"].Value));
+            }
+            File.Delete(file);
+
+            // A slave whose router is not resolved is still reported, with the error in column J.
+            var master = new DPat(true);
+            master.DeviceList[0].Router_Ref = null;
+            new MakeReportCommand(master, new FileInfo(file)).Do();
+            using (var pkg = new ExcelPackage(new FileInfo(file)))
+            {
+                var details = pkg.Workbook.Worksheets["RouteDetails"];
+                Assert.Equal("Router not Found Error", details.Cells["J2"].Value);
+                Assert.Equal(32, details.Dimension.End.Row);
             }
             File.Delete(file);
         }
