@@ -91,7 +91,7 @@ namespace ZenleTia
             // syritiaPrim is null unless a typed primitive was passed, and only the multicast
             // cases read it.
             SYRITIAPrimitiveSent syritiaPrim = prim as SYRITIAPrimitiveSent;
-            bool succ;
+            bool hasError;
             List<byte> dataBlock = new List<byte>();
             dataBlock.Add((byte)Command);
             switch (Command)
@@ -124,7 +124,7 @@ namespace ZenleTia
                     // hex, and only Targets[0] is used.
                     dataBlock.Add((byte)prim.MessageID);
                     //Build Address
-                    dataBlock.AddRange(Converter.StringToByteArray(prim.Targets[0].UniqueIdentifier, out succ, NumberStyles.HexNumber, -1));
+                    dataBlock.AddRange(Converter.StringToByteArray(prim.Targets[0].UniqueIdentifier, out hasError, NumberStyles.HexNumber, -1));
                     //JUST HAVE SUPPORT FOR 1 address.
                     dataBlock.Add((byte)prim.Register.Number);
                     dataBlock.Add((byte)(prim.FirstElement >> 8));
@@ -137,7 +137,7 @@ namespace ZenleTia
 
                     dataBlock.Add((byte)prim.MessageID);
                     //Build Address
-                    dataBlock.AddRange(Converter.StringToByteArray(prim.Targets[0].UniqueIdentifier, out succ, NumberStyles.HexNumber, -1));
+                    dataBlock.AddRange(Converter.StringToByteArray(prim.Targets[0].UniqueIdentifier, out hasError, NumberStyles.HexNumber, -1));
                     //JUST HAVE SUPPORT FOR 1 address.
                     dataBlock.Add((byte)prim.Register.Number);
                     dataBlock.Add((byte)(prim.FirstElement >> 8));
