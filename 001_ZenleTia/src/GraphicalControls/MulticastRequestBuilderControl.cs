@@ -15,10 +15,10 @@ namespace ZenleTia.GraphicalControls
             : base()
         {
             InitializeComponent();
-            List<string> boh = new List<string>();
-            boh.Add("Multicast Write");
-            boh.Add("Multicast Passthrough");
-            cmbCommand.DataSource = boh;
+            List<string> commandNames = new List<string>();
+            commandNames.Add("Multicast Write");
+            commandNames.Add("Multicast Passthrough");
+            cmbCommand.DataSource = commandNames;
             cmbCommand.SelectedIndex = 0;
             for (int i = 0; i < 16; i++)
             {
@@ -120,10 +120,10 @@ namespace ZenleTia.GraphicalControls
                 fs = new FileStream(FileName, FileMode.OpenOrCreate);
                 NetworkLib.SXMLSerializer serializer = new NetworkLib.SXMLSerializer(fs);
                 Registers.Clear();
-                List<object> o = serializer.Deserialize(typeof(XMLADERegister));
-                for (int i = 0; i < o.Count; i++)
+                List<object> items = serializer.Deserialize(typeof(XMLADERegister));
+                for (int i = 0; i < items.Count; i++)
                 {
-                    Registers.Add((XMLADERegister)o[i]);
+                    Registers.Add((XMLADERegister)items[i]);
                 }
                 fs.Close();
                 fs.Dispose();
