@@ -40,8 +40,8 @@ namespace ZenleTia.Commands
         	 else
         	 {
         	 	// An index at or past the list end falls back to the last element.
-        	 	int currentElement=currentIndex>=elements.Count?elements.Count-1:currentIndex;
-        	 	return elements[currentElement];
+        	 	int elementIndex=currentIndex>=elements.Count?elements.Count-1:currentIndex;
+        	 	return elements[elementIndex];
         	 }
        		}
         }
@@ -196,16 +196,16 @@ namespace ZenleTia.Commands
                         ushort currentIndex;
                         lock (currentIndex_lock)
                             currentIndex = this.currentIndex;
-                        ProtocolBuilder.RequestType ptc=ProtocolBuilder.RequestType.SingleRequesting;
+                        ProtocolBuilder.RequestType requestType=ProtocolBuilder.RequestType.SingleRequesting;
                         if (!device.isLocal)
-                        	ptc=ProtocolBuilder.RequestType.PowerLineRequesting;
+                        	requestType=ProtocolBuilder.RequestType.PowerLineRequesting;
 
-                        uint maxPossible = device.Protocol.GetMaxRequestLength(ptc);
+                        uint maxPossible = device.Protocol.GetMaxRequestLength(requestType);
                         // Elements that fit one request: max length divided by element length,
                         // times 8 in bit mode; e.g. 64 / 4 = 16.
-                        ushort maxAllowedRights = (ushort)((double)maxPossible / (double)reg.ElementLength * (bitMode ? 8 : 1));
+                        ushort maxAllowedElements = (ushort)((double)maxPossible / (double)reg.ElementLength * (bitMode ? 8 : 1));
 
-                        var sequenceRequested = getSequenceAt(currentIndex, maxAllowedRights);
+                        var sequenceRequested = getSequenceAt(currentIndex, maxAllowedElements);
                         RegisterData requestedFirst = sequenceRequested[0];
 
                         currentStep = string.Format("Reading {0} element(s) at {1}", sequenceRequested.Count,requestedFirst.index);
@@ -337,9 +337,9 @@ namespace ZenleTia.Commands
                                     		// used.
                                     		if(fullresult[0]!=request.MessageID)
                                     			RaiseCommandWarning("PowerLine ID does not Match!");
-                                    		byte[] b=currentDevice.Mac.toByte();
+                                    		byte[] mac=currentDevice.Mac.toByte();
                                     		for(int i=0;i<6;i++)
-                                    			if(b[i]!=fullresult[i+1])
+                                    			if(mac[i]!=fullresult[i+1])
                                     				RaiseCommandWarning("Mac does not Match!");
                                     		if(fullresult[7]!=0x80)
                                     		{
