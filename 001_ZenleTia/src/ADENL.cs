@@ -61,46 +61,46 @@ namespace ZenleTia
                 return Pos;
             // The top six bits of the first byte give the block length; e.g. 0x28 >> 2 = 10.
             Length = (Data[Pos] >> 2);Pos++;
-            int ltemp = Pos;
-            if (ltemp >= Data.Length)
+            int readPos = Pos;
+            if (readPos >= Data.Length)
                 return Pos;
-            NLControl = Data[ltemp];
+            NLControl = Data[readPos];
             // Text accumulates across calls, since sb is never cleared; parsing twice appends
             // twice.
             sb.Append("NLControl:");
             sb.Append(NLControl.ToString("X2"));
-            ltemp++;
+            readPos++;
             // An address byte of 255 means a six-byte MAC follows; below 240 it is a single
             // logical address byte.
-            if (ltemp < Data.Length && Data[ltemp] == 255)
+            if (readPos < Data.Length && Data[readPos] == 255)
             {
-                ltemp++;
-                if (ltemp + 6 <= Data.Length)
+                readPos++;
+                if (readPos + 6 <= Data.Length)
                 {
                     for (int i = 0; i < 6; i++)
                     {
-                        _Mac[i] = Data[ltemp];
-                        ltemp++;
+                        _Mac[i] = Data[readPos];
+                        readPos++;
                     }
                     sb.Append("   Mac:");
                     sb.Append(NetworkLib.Converter.ByteArrayToString(_Mac));
                 }
                 else
-                    ltemp = Data.Length;
+                    readPos = Data.Length;
                 
             }
-            else if (ltemp < Data.Length && Data[ltemp] < 240)
+            else if (readPos < Data.Length && Data[readPos] < 240)
             {
                 sb.Append("  Logical Address:");
-                sb.Append(Data[ltemp]);
-                ltemp++;
+                sb.Append(Data[readPos]);
+                readPos++;
             }
             
             // Bit 0x10 of the control byte marks that a macro byte is present.
-            if ((NLControl & 0x10)>0 && ltemp < Data.Length)
+            if ((NLControl & 0x10)>0 && readPos < Data.Length)
             {
-                Macro=(Macros)Data[ltemp];
-                ltemp++;
+                Macro=(Macros)Data[readPos];
+                readPos++;
                 sb.Append("   Macro:");
                 sb.Append(Macro.ToString());
                 switch (Macro)
@@ -109,11 +109,11 @@ namespace ZenleTia
                 	
                 	           // The statistics triplet is read only when all three bytes are
                 	           // available.
-                	           if (ltemp + 3 <= Data.Length)
+                	           if (readPos + 3 <= Data.Length)
                 	           {
-                	               BaudRate=Data[ltemp];ltemp++;
-                	               SignalStrength=Data[ltemp];ltemp++;
-                	               Noise=Data[ltemp];ltemp++;
+                	               BaudRate=Data[readPos];readPos++;
+                	               SignalStrength=Data[readPos];readPos++;
+                	               Noise=Data[readPos];readPos++;
                 	           }
                 	
                 	break;
