@@ -162,14 +162,14 @@ namespace ZenleTia
         {
             get {
                 StringBuilder Res = new StringBuilder();
-                SlaveStatus.StatusEnum myE = SlaveState.Status;
+                SlaveStatus.StatusEnum status = SlaveState.Status;
                 Res.Append(SlaveState.Value.ToString("X2"));
                 Res.Append('-');
                 int i;
                 // An enum ToString that parses as a number means the byte has no named value, so
                 // "Value Undefined" is shown. For example 0x05 gives "05-Value Undefined".
-                if (!int.TryParse(myE.ToString(),out i))
-                    Res.Append(myE.ToString());
+                if (!int.TryParse(status.ToString(),out i))
+                    Res.Append(status.ToString());
                 else
                     Res.Append("Value Undefined");
                 return Res.ToString(); }
