@@ -53,16 +53,16 @@ namespace ZenleTia.GraphicalControls
 
         protected override bool LoadDevice(GenericDevice R)
         {
-            bool b = (R is SYRITIASlave);
+            bool valid = (R is SYRITIASlave);
             // Subscriptions are dropped before the type check, so a rejected device leaves none.
             this.ClearRegisters();
-            if (b)
+            if (valid)
             {
                 // This must come before the subscription, since currentDevice reads ControlDevice.
                 this.ControlDevice = R;
                 this.SubscribeToRegister(R, currentDevice.Mac);
             }
-            return b;
+            return valid;
             
         }
 
