@@ -84,7 +84,7 @@ namespace ZenleTia
     {
         public DeviceListGrid(int index, SYRITIAMaster Master)
         {
-            Index = (int)index;
+            Index = index;
             Mac = Master.MacAddresses[Index];
             ATU = Master.ATUNumbers[Index];
             RoutingTable = Master.RoutingTable[Index];
