@@ -181,7 +181,7 @@ namespace ZenleTia.Commands
             {
                 // Locks the master itself, or a slave's parent, so only one request sequence uses
                 // a master's link at a time; a chip with no parent locks itself.
-                lock ((object)device.Parent ?? device)
+                lock (device.Parent ?? device)
                 {
                     // Bit mode is decided from the first element only; all elements are expected
                     // to share its register type.
@@ -225,7 +225,7 @@ namespace ZenleTia.Commands
                         request.AditionalParams=AditionalParameters;
                         request.Register = reg;
                         request.ElementCount = sequenceRequested.Count;
-                        request.FirstElement = (int)requestedFirst.index;
+                        request.FirstElement = requestedFirst.index;
                         request.Address = device.SerialID;
 
 
@@ -504,7 +504,7 @@ namespace ZenleTia.Commands
                 try
                 {
                     // Always offset 0: the browser is expected to advance on each call.
-                    byte[] raw = brows.GetBits((uint)0, (uint)reg.ElementLength);
+                    byte[] raw = brows.GetBits(0, (uint)reg.ElementLength);
                     current.fromByte(raw);
                 }
                 catch(Exception ex)
