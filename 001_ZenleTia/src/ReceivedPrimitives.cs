@@ -430,8 +430,7 @@ namespace ZenleTia
         public override bool isResponseFor(BasePrimitiveSent Prim)
         {
             // Matched only by message ID; address and command are not checked.
-            bool res = Prim.MessageID == MessageID;
-            return res;
+            return Prim.MessageID == MessageID;
         }
 
         public override string GetNack(int NackValue)
