@@ -26,8 +26,7 @@ namespace ZenleTia.GraphicalControls
         /// </summary>
         protected override bool LoadDevice(GenericDevice R)
         {
-            bool ret = R is SYRITIAMaster;
-            return ret;
+            return R is SYRITIAMaster;
         }
 
        
