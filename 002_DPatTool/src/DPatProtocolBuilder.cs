@@ -128,8 +128,8 @@ namespace DPatTool
         }
 
         public const int RoutingTable = DpatControl.RoutingTable;
-        public const int MaxRouting = 10;
-        public const int MaxMessageLength = 57;
+        public const int MaxRouting = DpatControl.MaxRouting;
+        public const int MaxMessageLength = DpatControl.MaxMessageLength;
         /// <summary>
         /// Static and writable, so changing it alters the read code for every builder instance.
         /// </summary>

@@ -13,9 +13,9 @@ namespace DPatTool
 {
     public partial class frmMain : Form
     {
-        public const int RoutingTable = 31;
-        public const int MaxRouting = 10;
-        public const int MaxMessageLength = 57;
+        public const int RoutingTable = DpatControl.RoutingTable;
+        public const int MaxRouting = DpatControl.MaxRouting;
+        public const int MaxMessageLength = DpatControl.MaxMessageLength;
         private DpatControl PatControl = new DpatControl();
         string Format = "";
         DPat currentDevice = new DPat(true);
