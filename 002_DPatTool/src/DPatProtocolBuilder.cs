@@ -25,8 +25,8 @@ namespace DPatTool
                     case ModbusC.SetModbusRoutingTable:
 
                         messageToSend.Add((byte)command);
-                        messageToSend.Add((byte)1);
-                        messageToSend.Add((byte)RoutingTable);
+                        messageToSend.Add(1);
+                        messageToSend.Add(RoutingTable);
 
                         // One router byte per device, in DeviceList order, after the fixed
                         // three-byte header.
@@ -38,8 +38,8 @@ namespace DPatTool
                         break;
                     case ModbusC.ModbusRoutingTable:
                         messageToSend.Add((byte)command);
-                        messageToSend.Add((byte)1);
-                        messageToSend.Add((byte)RoutingTable);
+                        messageToSend.Add(1);
+                        messageToSend.Add(RoutingTable);
                         break;
                     default:
                         messageToSend.Add((byte)command);

@@ -566,7 +566,7 @@ namespace DPatTool
 
             // Index i lives at DeviceList[i - 1]. The loop stops at udEnd or 31, whichever comes
             // first, and udStart's minimum of 1 keeps the index non-negative.
-            for (int i = (int)udStart.Value; i <= DpatControl.RoutingTable && (decimal)i <= udEnd.Value; i++)
+            for (int i = (int)udStart.Value; i <= DpatControl.RoutingTable && i <= udEnd.Value; i++)
             {
                 traceRoute(currentDevice.DeviceList[i - 1]); 
             }

@@ -151,7 +151,7 @@ namespace DPatTool
                 // value of 0 or one above RoutingTable links to the device itself.
                 if (currentDevice.DeviceList[i].Router != 0 && currentDevice.DeviceList[i].Router <= frmMain.RoutingTable)
                 {
-                    currentDevice.DeviceList[i].Router_Ref = currentDevice.DeviceList[(int)currentDevice.DeviceList[i].Router - 1];
+                    currentDevice.DeviceList[i].Router_Ref = currentDevice.DeviceList[currentDevice.DeviceList[i].Router - 1];
                 }
                 else
                 {

@@ -94,7 +94,7 @@ namespace DPatTool.Controls
                         sb.Append("Address:");
                         sb.Append(Data[0].ToString());
                         sb.Append(", ");
-                        Prim.Addr =(int)Data[0];
+                        Prim.Addr =Data[0];
                         sb.Append("Func:");
                         sb.Append(((ModbusC)(Data[1])).ToString());
                         sb.Append(", ");
