@@ -131,19 +131,19 @@ namespace DPatTool
             
         }
         
-        public SendBytesCommand MakeRequest(ModbusC Func, DPat CurrentDevice, Byte Data)
+        public SendBytesCommand MakeRequest(ModbusC Func, DPat Target, Byte Data)
         {
             // Wraps a single byte as the payload.
-            List<byte> TBS = new List<byte>();
-            TBS.Add(Data);
-            return MakeRequest(Func,CurrentDevice,TBS);
+            List<byte> Payload = new List<byte>();
+            Payload.Add(Data);
+            return MakeRequest(Func,Target,Payload);
         }
 
         // makes a request based on the current request
-        public SendBytesCommand MakeRequest(ModbusC Func, DPat CurrentDevice, List<byte> Data = null)
+        public SendBytesCommand MakeRequest(ModbusC Func, DPat Target, List<byte> Data = null)
         {
-            List<byte> v = new List<byte>();
-            v.Add(CurrentDevice.Index);
+            List<byte> Frame = new List<byte>();
+            Frame.Add(Target.Index);
 
             // Frame layout is target index, then function code. The two routing-table functions
             // add a 1 and the table size 31. Payload and CRC follow. Example for
@@ -152,41 +152,41 @@ namespace DPatTool
             {
                 // try to set byte array (this is a very nested case so use as little nested loops as possible)
                 case ModbusC.SetModbusRoutingTable:
-                    v.Add((byte)Func);
-                    v.Add(1);
-                    v.Add(RoutingTable);
+                    Frame.Add((byte)Func);
+                    Frame.Add(1);
+                    Frame.Add(RoutingTable);
                     for (int i = 0; i < currentDevice.DeviceList.Count; i++)
                     {
                         // Router bytes come from the control's loaded device in list order,
                         // whatever device the frame is addressed to.
-                        v.Add(currentDevice.DeviceList[i].Router);
+                        Frame.Add(currentDevice.DeviceList[i].Router);
                     }
                     break;
                 case ModbusC.ModbusRoutingTable:
-                    v.Add((byte)Func);
-                    v.Add(1);
-                    v.Add(RoutingTable);
+                    Frame.Add((byte)Func);
+                    Frame.Add(1);
+                    Frame.Add(RoutingTable);
                     break;
                 default:
-                    v.Add((byte)Func);
+                    Frame.Add((byte)Func);
                     break;
             }
 
             // set the data to the payload
             if (Data != null)
             {
-                v.AddRange(Data);
+                Frame.AddRange(Data);
             }
 
             // make crc
-            ushort CRC = CRC16.ComputeCrc(v.ToArray());
+            ushort CRC = CRC16.ComputeCrc(Frame.ToArray());
             // The CRC covers every byte before it and is appended low byte first, so 0x1234 goes
             // out as 34 12.
-            v.Add((byte)(CRC&0xFF));
-            v.Add((byte)(CRC>>8));
+            Frame.Add((byte)(CRC&0xFF));
+            Frame.Add((byte)(CRC>>8));
 
             // send the command
-            SendBytesCommand ToReturn = new SendBytesCommand(CurrentDevice, v.ToArray(), true);
+            SendBytesCommand ToReturn = new SendBytesCommand(Target, Frame.ToArray(), true);
             // ProcessResponse picks its parser from this tag, so it must match the function code
             // in the frame.
             ToReturn.Tag = Func;
@@ -398,14 +398,14 @@ namespace DPatTool
             Bitmap b = new Bitmap(ImageDimensionX, ImageDimensionY);
 
             
-            Graphics D2 = Graphics.FromImage(b);
+            Graphics ImageGraphics = Graphics.FromImage(b);
 
-            D2.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
+            ImageGraphics.TextRenderingHint = System.Drawing.Text.TextRenderingHint.AntiAlias;
             // The first box starts at x = MaxRouting, 10 px from the left.
-            RecursiveRender(D2, D, MaxRouting);
+            RecursiveRender(ImageGraphics, D, MaxRouting);
 
             g.DrawImageUnscaledAndClipped(b, new Rectangle(0,0, ImageDimensionX, ImageDimensionY));
-            D2.Dispose();
+            ImageGraphics.Dispose();
             b.Dispose();
         }
 
@@ -576,7 +576,7 @@ namespace DPatTool
         private void traceRoute(DPat Current)
         {
             // 10 is the max amount of jumps, otherwise there is a loop
-            int MaxHops = 0;
+            int Hops = 0;
 
             // Walks from the node toward the master along Router_Ref, one hop per pass. It stops
             // when a node has no Router_Ref or ten hops have been taken.
@@ -614,12 +614,12 @@ namespace DPatTool
                     break;
                 }
                 Current = Current.Router_Ref;
-                MaxHops++;
+                Hops++;
             }
-            while (MaxHops < MaxRouting);
+            while (Hops < MaxRouting);
 
             // this shouldnt happen unless routing table is coruppted permantly
-            if (MaxHops == MaxRouting)
+            if (Hops == MaxRouting)
             {
                 MessageBox.Show("Route Too long, error");
             }
