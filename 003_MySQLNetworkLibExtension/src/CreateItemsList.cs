@@ -270,19 +270,19 @@ namespace MySQLNetworkLibExtension
             List<ClassField> UniqueFields = new List<ClassField>();
             for (int i = 0; i < Item.FieldsToSave.Count; i++)
             {
-                ClassField tmp = new ClassField(Item.FieldsToSave[i], null);
-                fields.Add(tmp);
+                ClassField field = new ClassField(Item.FieldsToSave[i], null);
+                fields.Add(field);
                 bool unique = false;
                 object[] atts = Item.FieldsToSave[i].GetCustomAttributes(typeof(DBParamsAttribute), false);
                 if (atts.Length > 0)
                 {
                     unique = ((DBParamsAttribute)atts[0]).Unique;
                     if (unique)
-                        UniqueFields.Add(tmp);
+                        UniqueFields.Add(field);
                 }
-                sb.Append(tmp.FieldName);
+                sb.Append(field.FieldName);
                 sb.Append(" ");
-                sb.Append(tmp.SQLType);
+                sb.Append(field.SQLType);
                 sb.Append(',');
             }
 
