@@ -621,15 +621,15 @@ namespace MySQLNetworkLibExtension
                 {
                     cmd = new MySqlCommand(Request, conn.Connection);
                     rdr = cmd.ExecuteReader();
-                    List<object> tmp;
+                    List<object> row;
                     while (rdr.Read())
                     {
-                        tmp = new List<object>();
+                        row = new List<object>();
                         for (int i = 0; i < rdr.FieldCount; i++)
                         {
-                            tmp.Add(rdr[i]);
+                            row.Add(rdr[i]);
                         }
-                        values.Add(tmp.AsReadOnly());
+                        values.Add(row.AsReadOnly());
                     }
                     Values = values.AsReadOnly();
                 }
