@@ -547,10 +547,10 @@ namespace MySQLNetworkLibExtension
 
                         cmd = new MySqlCommand(request, conn.Connection);
                         rdr = cmd.ExecuteReader();
-                        int value = 0;
-                        while (rdr.Read() && value < Items.Count)
+                        int index = 0;
+                        while (rdr.Read() && index < Items.Count)
                         {
-                            ISavableObject item = Items[value];
+                            ISavableObject item = Items[index];
 
                             item.PK = Convert.ToUInt64(rdr[0]);
                             for (int i = 0; i < item.FieldsToSave.Count && i + 1 < rdr.FieldCount; i++)
@@ -558,7 +558,7 @@ namespace MySQLNetworkLibExtension
                                 ClassField field = new ClassField(item.FieldsToSave[i], null);
                                 field.SetValue(item, rdr[i + 1]);
                             }
-                            value++;
+                            index++;
                             try
                             {
                                 item.RaiseItemChanged();
@@ -568,7 +568,7 @@ namespace MySQLNetworkLibExtension
                                 AppMessage.Reporter.Report(ex.Message, "Error in RaiseItemChanged for: " + item.ToString(), MessageType.Error);
                             }
                         }
-                        currentStep = value + " Items Updated From Table " + Items[0].GetTableName();
+                        currentStep = index + " Items Updated From Table " + Items[0].GetTableName();
                     }
                 }
                 catch (Exception ex)
