@@ -698,7 +698,7 @@ namespace MySQLNetworkLibExtension
                         if (UsePK)
                             fieldList.Append("pIndex,");
                         requestChunk.Append(" VALUES ");
-                        bool hasError = true;
+                        bool firstRow = true;
                         for (int i = 0; i < Items.Count; i++)
                         {
                             if(UsePK && Items[i].PK == 0)
@@ -707,7 +707,7 @@ namespace MySQLNetworkLibExtension
                             }
                             else
                             {
-                                if (!hasError)
+                                if (!firstRow)
                                     requestChunk.Append(',');
                                 requestChunk.Append('(');
                                 if (UsePK)
@@ -734,7 +734,7 @@ namespace MySQLNetworkLibExtension
                                         paramCount++;
                                     }
                                     nextField = j != (Items[i].FieldsToSave.Count - 1);
-                                    if (hasError)
+                                    if (firstRow)
                                     {
                                         fieldList.Append(field.FieldName);
                                         if (nextField)
@@ -744,7 +744,7 @@ namespace MySQLNetworkLibExtension
                                         requestChunk.Append(',');
                                 }
                                 requestChunk.Append(')');
-                                hasError = false;
+                                firstRow = false;
                             }
                         }
                         fieldList.Append(')');
