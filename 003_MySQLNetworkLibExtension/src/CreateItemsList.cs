@@ -327,7 +327,7 @@ namespace MySQLNetworkLibExtension
                 lock (conn.Connection)
                 {
                     ISavableObject refItem = _Items[0];
-                    StringBuilder fieldList = new StringBuilder();
+                    StringBuilder request = new StringBuilder();
                     StringBuilder requestChunk = new StringBuilder();
                     int paramCount = 0;
                     List<MySqlParameter> parameters = new List<MySqlParameter>();
@@ -338,9 +338,9 @@ namespace MySQLNetworkLibExtension
 
                         CreateTable(refItem, conn);
                         currentStep = "Generating Request";
-                        fieldList.Append("INSERT INTO ");
-                        fieldList.Append(refItem.GetTableName());
-                        fieldList.Append(" (");
+                        request.Append("INSERT INTO ");
+                        request.Append(refItem.GetTableName());
+                        request.Append(" (");
                         requestChunk.Append(" VALUES ");
                         for (int i = 0; i < _Items.Count; i++)
                         {
@@ -366,9 +366,9 @@ namespace MySQLNetworkLibExtension
                                 nextField = j != (_Items[i].FieldsToSave.Count - 1);
                                 if (i == 0)
                                 {
-                                    fieldList.Append(field.FieldName);
+                                    request.Append(field.FieldName);
                                     if (nextField)
-                                        fieldList.Append(',');
+                                        request.Append(',');
                                 }
                                 if (nextField)
                                     requestChunk.Append(',');
@@ -377,12 +377,12 @@ namespace MySQLNetworkLibExtension
                             if (i != (_Items.Count - 1))
                                 requestChunk.Append(',');
                         }
-                        fieldList.Append(')');
-                        fieldList.Append(requestChunk);
-                        fieldList.Append(';');
+                        request.Append(')');
+                        request.Append(requestChunk);
+                        request.Append(';');
                         progress = 50;
                         currentStep = "Commiting " + _Items.Count + " Items To Table: " + _Items[0].GetTableName();
-                        using (MySqlCommand cmd = new MySqlCommand(fieldList.ToString(), conn.Connection))
+                        using (MySqlCommand cmd = new MySqlCommand(request.ToString(), conn.Connection))
                         {
                             for (int i = 0; i < parameters.Count; i++)
                             {
@@ -391,15 +391,15 @@ namespace MySQLNetworkLibExtension
                             cmd.ExecuteNonQuery();
                         }
                         requestChunk.Clear();
-                        fieldList.Clear();
+                        request.Clear();
                         if (_GetPK)
                         {
                             progress = 98;
                             currentStep = "Getting Highest PK";
-                            fieldList.Append("SELECT MAX(pIndex) FROM ");
-                            fieldList.Append(refItem.GetTableName());
-                            fieldList.Append(';');
-                            using (MySqlCommand cmd = new MySqlCommand(fieldList.ToString(), conn.Connection))
+                            request.Append("SELECT MAX(pIndex) FROM ");
+                            request.Append(refItem.GetTableName());
+                            request.Append(';');
+                            using (MySqlCommand cmd = new MySqlCommand(request.ToString(), conn.Connection))
                             {
                                 HighestPK = Convert.ToUInt64(cmd.ExecuteScalar());
                             }
@@ -409,7 +409,7 @@ namespace MySQLNetworkLibExtension
                                 _Items[i].PK = HighestPK - incrementor;
                                 incrementor++;
                             }
-                            fieldList.Clear();
+                            request.Clear();
                         }
 
                         currentStep = _Items.Count + " Items Commited to Table " + _Items[0].GetTableName();
@@ -679,7 +679,7 @@ namespace MySQLNetworkLibExtension
             {
                 MySqlCommand cmd = null;
                 ISavableObject refItem = Items[0];
-                StringBuilder fieldList = new StringBuilder();
+                StringBuilder request = new StringBuilder();
                 StringBuilder requestChunk = new StringBuilder();
                 int paramCount = 0;
                 List<MySqlParameter> parameters = new List<MySqlParameter>();
@@ -687,16 +687,16 @@ namespace MySQLNetworkLibExtension
                 {
                     lock (conn.Connection)
                     {
-                        fieldList.Clear();
+                        request.Clear();
                         requestChunk.Clear();
 
                         currentStep = "Generating Request";
                         InsertDatabaseItems.CreateTable(refItem, conn);
-                        fieldList.Append("REPLACE INTO ");
-                        fieldList.Append(refItem.GetTableName());
-                        fieldList.Append(" (");
+                        request.Append("REPLACE INTO ");
+                        request.Append(refItem.GetTableName());
+                        request.Append(" (");
                         if (UsePK)
-                            fieldList.Append("pIndex,");
+                            request.Append("pIndex,");
                         requestChunk.Append(" VALUES ");
                         bool firstRow = true;
                         for (int i = 0; i < Items.Count; i++)
@@ -736,9 +736,9 @@ namespace MySQLNetworkLibExtension
                                     nextField = j != (Items[i].FieldsToSave.Count - 1);
                                     if (firstRow)
                                     {
-                                        fieldList.Append(field.FieldName);
+                                        request.Append(field.FieldName);
                                         if (nextField)
-                                            fieldList.Append(',');
+                                            request.Append(',');
                                     }
                                     if (nextField)
                                         requestChunk.Append(',');
@@ -747,19 +747,19 @@ namespace MySQLNetworkLibExtension
                                 firstRow = false;
                             }
                         }
-                        fieldList.Append(')');
-                        fieldList.Append(requestChunk);
-                        fieldList.Append(';');
+                        request.Append(')');
+                        request.Append(requestChunk);
+                        request.Append(';');
                         progress = 50;
                         currentStep = "Commiting to Database";
-                        cmd = new MySqlCommand(fieldList.ToString(), conn.Connection);
+                        cmd = new MySqlCommand(request.ToString(), conn.Connection);
                         for (int count = 0; count < parameters.Count; count++)
                         {
                             cmd.Parameters.Add(parameters[count]);
                         }
                         cmd.ExecuteNonQuery();
                         requestChunk.Clear();
-                        fieldList.Clear();
+                        request.Clear();
                     }
                     currentStep = Items.Count + " Items commited to Table " + Items[0].GetTableName();
                 }
