@@ -191,7 +191,7 @@ namespace MySQLNetworkLibExtension
                         currentStep = "Building Request";
                         for (int i = 0; i < _Items.Count; i++)
                         {
-                            progress = ((float)i / (float)_Items.Count) * 100 / 2;
+                            progress = ((float)i / _Items.Count) * 100 / 2;
                             request.Append("DELETE FROM ");
                             request.Append(_Items[i].GetTableName());
                             request.Append(' ');
@@ -345,7 +345,7 @@ namespace MySQLNetworkLibExtension
                         for (int i = 0; i < _Items.Count; i++)
                         {
                             requestChunk.Append('(');
-                            progress = ((float)i / (float)_Items.Count) * 100;
+                            progress = ((float)i / _Items.Count) * 100;
                             bool nextField = false;
                             for (int j = 0; j < _Items[0].FieldsToSave.Count; j++)
                             {
@@ -715,7 +715,7 @@ namespace MySQLNetworkLibExtension
                                     requestChunk.Append(Items[i].PK.ToString());
                                     requestChunk.Append(',');
                                 }
-                                progress = ((float)i / (float)Items.Count) * 100;
+                                progress = ((float)i / Items.Count) * 100;
                                 bool nextField = false;
                                 for (int j = 0; j < Items[0].FieldsToSave.Count; j++)
                                 {
