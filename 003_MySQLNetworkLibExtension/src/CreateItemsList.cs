@@ -161,20 +161,20 @@ namespace MySQLNetworkLibExtension
             UsePK = 1,
         }
 
-        public DeleteFrom(DatabaseConnection db, ISavableObject item, DelParams p = DelParams.UsePK)
+        public DeleteFrom(DatabaseConnection db, ISavableObject item, DelParams additionalParams = DelParams.UsePK)
         {
             _Items.Add(item);
             conn = db;
             description = "Deleting stuff in Database in " + item.GetTableName();
-            AditionalParams = p;
+            AditionalParams = additionalParams;
         }
 
-        public DeleteFrom(DatabaseConnection db, List<ISavableObject> items, DelParams p = DelParams.UsePK)
+        public DeleteFrom(DatabaseConnection db, List<ISavableObject> items, DelParams additionalParams = DelParams.UsePK)
         {
             _Items.AddRange(items);
             conn = db;
             description = "Deleting stuff in Database in " + items[0].GetTableName();
-            AditionalParams = p;
+            AditionalParams = additionalParams;
         }
 
         protected override void OnDo()
