@@ -161,20 +161,20 @@ namespace MySQLNetworkLibExtension
             UsePK = 1,
         }
 
-        public DeleteFrom(DatabaseConnection db, ISavableObject item, DelParams p = DelParams.UsePK)
+        public DeleteFrom(DatabaseConnection db, ISavableObject item, DelParams additionalParams = DelParams.UsePK)
         {
             _Items.Add(item);
             conn = db;
             description = "Deleting stuff in Database in " + item.GetTableName();
-            AditionalParams = p;
+            AditionalParams = additionalParams;
         }
 
-        public DeleteFrom(DatabaseConnection db, List<ISavableObject> items, DelParams p = DelParams.UsePK)
+        public DeleteFrom(DatabaseConnection db, List<ISavableObject> items, DelParams additionalParams = DelParams.UsePK)
         {
             _Items.AddRange(items);
             conn = db;
             description = "Deleting stuff in Database in " + items[0].GetTableName();
-            AditionalParams = p;
+            AditionalParams = additionalParams;
         }
 
         protected override void OnDo()
@@ -191,7 +191,7 @@ namespace MySQLNetworkLibExtension
                         currentStep = "Building Request";
                         for (int i = 0; i < _Items.Count; i++)
                         {
-                            progress = ((float)i / (float)_Items.Count) * 100 / 2;
+                            progress = ((float)i / _Items.Count) * 100 / 2;
                             request.Append("DELETE FROM ");
                             request.Append(_Items[i].GetTableName());
                             request.Append(' ');
@@ -270,19 +270,19 @@ namespace MySQLNetworkLibExtension
             List<ClassField> UniqueFields = new List<ClassField>();
             for (int i = 0; i < Item.FieldsToSave.Count; i++)
             {
-                ClassField tmp = new ClassField(Item.FieldsToSave[i], null);
-                fields.Add(tmp);
+                ClassField field = new ClassField(Item.FieldsToSave[i], null);
+                fields.Add(field);
                 bool unique = false;
                 object[] atts = Item.FieldsToSave[i].GetCustomAttributes(typeof(DBParamsAttribute), false);
                 if (atts.Length > 0)
                 {
                     unique = ((DBParamsAttribute)atts[0]).Unique;
                     if (unique)
-                        UniqueFields.Add(tmp);
+                        UniqueFields.Add(field);
                 }
-                sb.Append(tmp.FieldName);
+                sb.Append(field.FieldName);
                 sb.Append(" ");
-                sb.Append(tmp.SQLType);
+                sb.Append(field.SQLType);
                 sb.Append(',');
             }
 
@@ -327,7 +327,7 @@ namespace MySQLNetworkLibExtension
                 lock (conn.Connection)
                 {
                     ISavableObject refItem = _Items[0];
-                    StringBuilder fieldList = new StringBuilder();
+                    StringBuilder request = new StringBuilder();
                     StringBuilder requestChunk = new StringBuilder();
                     int paramCount = 0;
                     List<MySqlParameter> parameters = new List<MySqlParameter>();
@@ -338,14 +338,14 @@ namespace MySQLNetworkLibExtension
 
                         CreateTable(refItem, conn);
                         currentStep = "Generating Request";
-                        fieldList.Append("INSERT INTO ");
-                        fieldList.Append(refItem.GetTableName());
-                        fieldList.Append(" (");
+                        request.Append("INSERT INTO ");
+                        request.Append(refItem.GetTableName());
+                        request.Append(" (");
                         requestChunk.Append(" VALUES ");
                         for (int i = 0; i < _Items.Count; i++)
                         {
                             requestChunk.Append('(');
-                            progress = ((float)i / (float)_Items.Count) * 100;
+                            progress = ((float)i / _Items.Count) * 100;
                             bool nextField = false;
                             for (int j = 0; j < _Items[0].FieldsToSave.Count; j++)
                             {
@@ -366,9 +366,9 @@ namespace MySQLNetworkLibExtension
                                 nextField = j != (_Items[i].FieldsToSave.Count - 1);
                                 if (i == 0)
                                 {
-                                    fieldList.Append(field.FieldName);
+                                    request.Append(field.FieldName);
                                     if (nextField)
-                                        fieldList.Append(',');
+                                        request.Append(',');
                                 }
                                 if (nextField)
                                     requestChunk.Append(',');
@@ -377,12 +377,12 @@ namespace MySQLNetworkLibExtension
                             if (i != (_Items.Count - 1))
                                 requestChunk.Append(',');
                         }
-                        fieldList.Append(')');
-                        fieldList.Append(requestChunk);
-                        fieldList.Append(';');
+                        request.Append(')');
+                        request.Append(requestChunk);
+                        request.Append(';');
                         progress = 50;
                         currentStep = "Commiting " + _Items.Count + " Items To Table: " + _Items[0].GetTableName();
-                        using (MySqlCommand cmd = new MySqlCommand(fieldList.ToString(), conn.Connection))
+                        using (MySqlCommand cmd = new MySqlCommand(request.ToString(), conn.Connection))
                         {
                             for (int i = 0; i < parameters.Count; i++)
                             {
@@ -391,15 +391,15 @@ namespace MySQLNetworkLibExtension
                             cmd.ExecuteNonQuery();
                         }
                         requestChunk.Clear();
-                        fieldList.Clear();
+                        request.Clear();
                         if (_GetPK)
                         {
                             progress = 98;
                             currentStep = "Getting Highest PK";
-                            fieldList.Append("SELECT MAX(pIndex) FROM ");
-                            fieldList.Append(refItem.GetTableName());
-                            fieldList.Append(';');
-                            using (MySqlCommand cmd = new MySqlCommand(fieldList.ToString(), conn.Connection))
+                            request.Append("SELECT MAX(pIndex) FROM ");
+                            request.Append(refItem.GetTableName());
+                            request.Append(';');
+                            using (MySqlCommand cmd = new MySqlCommand(request.ToString(), conn.Connection))
                             {
                                 HighestPK = Convert.ToUInt64(cmd.ExecuteScalar());
                             }
@@ -409,7 +409,7 @@ namespace MySQLNetworkLibExtension
                                 _Items[i].PK = HighestPK - incrementor;
                                 incrementor++;
                             }
-                            fieldList.Clear();
+                            request.Clear();
                         }
 
                         currentStep = _Items.Count + " Items Commited to Table " + _Items[0].GetTableName();
@@ -547,10 +547,10 @@ namespace MySQLNetworkLibExtension
 
                         cmd = new MySqlCommand(request, conn.Connection);
                         rdr = cmd.ExecuteReader();
-                        int value = 0;
-                        while (rdr.Read() && value < Items.Count)
+                        int index = 0;
+                        while (rdr.Read() && index < Items.Count)
                         {
-                            ISavableObject item = Items[value];
+                            ISavableObject item = Items[index];
 
                             item.PK = Convert.ToUInt64(rdr[0]);
                             for (int i = 0; i < item.FieldsToSave.Count && i + 1 < rdr.FieldCount; i++)
@@ -558,7 +558,7 @@ namespace MySQLNetworkLibExtension
                                 ClassField field = new ClassField(item.FieldsToSave[i], null);
                                 field.SetValue(item, rdr[i + 1]);
                             }
-                            value++;
+                            index++;
                             try
                             {
                                 item.RaiseItemChanged();
@@ -568,7 +568,7 @@ namespace MySQLNetworkLibExtension
                                 AppMessage.Reporter.Report(ex.Message, "Error in RaiseItemChanged for: " + item.ToString(), MessageType.Error);
                             }
                         }
-                        currentStep = value + " Items Updated From Table " + Items[0].GetTableName();
+                        currentStep = index + " Items Updated From Table " + Items[0].GetTableName();
                     }
                 }
                 catch (Exception ex)
@@ -621,15 +621,15 @@ namespace MySQLNetworkLibExtension
                 {
                     cmd = new MySqlCommand(Request, conn.Connection);
                     rdr = cmd.ExecuteReader();
-                    List<object> tmp;
+                    List<object> row;
                     while (rdr.Read())
                     {
-                        tmp = new List<object>();
+                        row = new List<object>();
                         for (int i = 0; i < rdr.FieldCount; i++)
                         {
-                            tmp.Add(rdr[i]);
+                            row.Add(rdr[i]);
                         }
-                        values.Add(tmp.AsReadOnly());
+                        values.Add(row.AsReadOnly());
                     }
                     Values = values.AsReadOnly();
                 }
@@ -679,7 +679,7 @@ namespace MySQLNetworkLibExtension
             {
                 MySqlCommand cmd = null;
                 ISavableObject refItem = Items[0];
-                StringBuilder fieldList = new StringBuilder();
+                StringBuilder request = new StringBuilder();
                 StringBuilder requestChunk = new StringBuilder();
                 int paramCount = 0;
                 List<MySqlParameter> parameters = new List<MySqlParameter>();
@@ -687,18 +687,18 @@ namespace MySQLNetworkLibExtension
                 {
                     lock (conn.Connection)
                     {
-                        fieldList.Clear();
+                        request.Clear();
                         requestChunk.Clear();
 
                         currentStep = "Generating Request";
                         InsertDatabaseItems.CreateTable(refItem, conn);
-                        fieldList.Append("REPLACE INTO ");
-                        fieldList.Append(refItem.GetTableName());
-                        fieldList.Append(" (");
+                        request.Append("REPLACE INTO ");
+                        request.Append(refItem.GetTableName());
+                        request.Append(" (");
                         if (UsePK)
-                            fieldList.Append("pIndex,");
+                            request.Append("pIndex,");
                         requestChunk.Append(" VALUES ");
-                        bool hasError = true;
+                        bool firstRow = true;
                         for (int i = 0; i < Items.Count; i++)
                         {
                             if(UsePK && Items[i].PK == 0)
@@ -707,7 +707,7 @@ namespace MySQLNetworkLibExtension
                             }
                             else
                             {
-                                if (!hasError)
+                                if (!firstRow)
                                     requestChunk.Append(',');
                                 requestChunk.Append('(');
                                 if (UsePK)
@@ -715,7 +715,7 @@ namespace MySQLNetworkLibExtension
                                     requestChunk.Append(Items[i].PK.ToString());
                                     requestChunk.Append(',');
                                 }
-                                progress = ((float)i / (float)Items.Count) * 100;
+                                progress = ((float)i / Items.Count) * 100;
                                 bool nextField = false;
                                 for (int j = 0; j < Items[0].FieldsToSave.Count; j++)
                                 {
@@ -734,32 +734,32 @@ namespace MySQLNetworkLibExtension
                                         paramCount++;
                                     }
                                     nextField = j != (Items[i].FieldsToSave.Count - 1);
-                                    if (hasError)
+                                    if (firstRow)
                                     {
-                                        fieldList.Append(field.FieldName);
+                                        request.Append(field.FieldName);
                                         if (nextField)
-                                            fieldList.Append(',');
+                                            request.Append(',');
                                     }
                                     if (nextField)
                                         requestChunk.Append(',');
                                 }
                                 requestChunk.Append(')');
-                                hasError = false;
+                                firstRow = false;
                             }
                         }
-                        fieldList.Append(')');
-                        fieldList.Append(requestChunk);
-                        fieldList.Append(';');
+                        request.Append(')');
+                        request.Append(requestChunk);
+                        request.Append(';');
                         progress = 50;
                         currentStep = "Commiting to Database";
-                        cmd = new MySqlCommand(fieldList.ToString(), conn.Connection);
+                        cmd = new MySqlCommand(request.ToString(), conn.Connection);
                         for (int count = 0; count < parameters.Count; count++)
                         {
                             cmd.Parameters.Add(parameters[count]);
                         }
                         cmd.ExecuteNonQuery();
                         requestChunk.Clear();
-                        fieldList.Clear();
+                        request.Clear();
                     }
                     currentStep = Items.Count + " Items commited to Table " + Items[0].GetTableName();
                 }
