@@ -93,7 +93,7 @@ namespace NetworkLib
                     {
                         items.Add((ISavableObject)Activator.CreateInstance(ItemType));
 
-                        bool nullthing = false;
+                        bool endOfData = false;
                         for (int j = 0; j < items[i].FieldsToSave.Count; j++)
                         {
                             string s = ExcelCellBase.GetAddress(i + 2, j + 1);
@@ -111,13 +111,13 @@ namespace NetworkLib
                                 // fields.
                                 if (j == 0)
                                 {
-                                    nullthing = true;
+                                    endOfData = true;
                                     break;
                                 }
                                 break;
                             }
                         }
-                        if (nullthing)
+                        if (endOfData)
                         {
                             items.RemoveAt(i);
                             break;
