@@ -110,13 +110,13 @@ namespace NetworkLib.GUIHelp
                     AutoRefreshEnabled = false;
                     
 
-                    List<RegisterData> T = GetSelection();
-                    for (int i = 0; i < T.Count; i++)
+                    List<RegisterData> Selection = GetSelection();
+                    for (int i = 0; i < Selection.Count; i++)
                     {
                         // The clipboard repeats across the selection: 2 copied rows pasted into 5
                         // give sources 0,1,0,1,0. The copied bytes pass through fromByte into the
                         // target rows' own objects.
-                        T[i].fromByte(GridClipBoard[i%GridClipBoard.Count]);
+                        Selection[i].fromByte(GridClipBoard[i%GridClipBoard.Count]);
                     }
                     AutoRefreshEnabled = true;
                     this.Refresh();
@@ -127,18 +127,18 @@ namespace NetworkLib.GUIHelp
         private void Delete()
         {
             if (ReadOnly) return;
-            List<RegisterData> T = GetSelection();
-            for (int i = 0; i < T.Count; i++)
+            List<RegisterData> Selection = GetSelection();
+            for (int i = 0; i < Selection.Count; i++)
             {
                 // Delete only changes local state and writes nothing to the device. BlankOnDelete
                 // chooses blank over the end-of-list mark.
                 if (BlankOnDelete)
                 {
-                    T[i].isBlank = true;
+                    Selection[i].isBlank = true;
                 }
                 else
                 {
-                    T[i].isEnd = true;
+                    Selection[i].isEnd = true;
                 }
             }
             this.Refresh();
@@ -273,8 +273,8 @@ namespace NetworkLib.GUIHelp
             {
                 for (int i = 0; i < LastList.Count; i++)
                 {
-                    RegisterData ad = LastList[i] as RegisterData;
-                    ad.OnDataFetched -= new EventHandler(Item_OnDataFetched);                    
+                    RegisterData Item = LastList[i] as RegisterData;
+                    Item.OnDataFetched -= new EventHandler(Item_OnDataFetched);                    
                 }
             }
             LastList = NewList;
@@ -289,14 +289,14 @@ namespace NetworkLib.GUIHelp
                 PasteStrip.Visible = !ReadOnly;
                 Commit.Visible = !ReadOnly;
                 CommitAll.Visible = !ReadOnly;
-                string T = "";
+                string HiddenColumns = "";
                 try
                 {
-                    // OpenOrCreate makes an empty file on first use, leaving T empty so every
+                    // OpenOrCreate makes an empty file on first use, leaving HiddenColumns empty so every
                     // column starts visible.
                     using (StreamReader Reader = new StreamReader(new FileStream(Path.Combine(SaveDirectory, this.Name), FileMode.OpenOrCreate, FileAccess.Read, FileShare.Read)))
                     {
-                        T = Reader.ReadToEnd();
+                        HiddenColumns = Reader.ReadToEnd();
                     }
                 }
                 catch (Exception ee)
@@ -306,22 +306,22 @@ namespace NetworkLib.GUIHelp
 
                     
                 {
-                    ToolStripMenuItem R = null;
+                    ToolStripMenuItem ViewItem = null;
                     View.DropDownItems.Clear();
                     for (int i = 0; i < this.Columns.Count; i++)
                     {
-                        R = new ToolStripMenuItem(this.Columns[i].HeaderText);
+                        ViewItem = new ToolStripMenuItem(this.Columns[i].HeaderText);
                         // The file holds one hidden column name per line; only a whole line matches.
-                        R.Checked = Array.IndexOf(T.Split('\r', '\n'), this.Columns[i].Name) < 0;
-                        R.Click += new EventHandler(ViewItem_Click);
-                        SetViewVisible(R);
-                        View.DropDownItems.Add(R);
+                        ViewItem.Checked = Array.IndexOf(HiddenColumns.Split('\r', '\n'), this.Columns[i].Name) < 0;
+                        ViewItem.Click += new EventHandler(ViewItem_Click);
+                        SetViewVisible(ViewItem);
+                        View.DropDownItems.Add(ViewItem);
                     }
                     for (int i = 0; i < LastList.Count; i++)
                     {
-                        RegisterData ad = LastList[i] as RegisterData;
+                        RegisterData Item = LastList[i] as RegisterData;
                         // Each item of the new list now raises the fetch handler.
-                        ad.OnDataFetched += new EventHandler(Item_OnDataFetched);
+                        Item.OnDataFetched += new EventHandler(Item_OnDataFetched);
                     }
                 }
             }
@@ -332,14 +332,14 @@ namespace NetworkLib.GUIHelp
             Toggled.Checked = !Toggled.Checked;
             SetViewVisible(Toggled);
         }
-        private void SetViewVisible(ToolStripMenuItem T)
+        private void SetViewVisible(ToolStripMenuItem ViewItem)
         {
             for (int i = 0; i < this.Columns.Count; i++)
             {
                 // Columns are matched by header text. Only the first match changes.
-                if (this.Columns[i].HeaderText == T.Text)
+                if (this.Columns[i].HeaderText == ViewItem.Text)
                 {
-                    this.Columns[i].Visible = T.Checked;
+                    this.Columns[i].Visible = ViewItem.Checked;
                     return;
                 }
             }
