@@ -190,20 +190,20 @@ namespace NetworkLib
             {
 
                 TCPConnection Com = new TCPConnection();
-                string[] R = cmbParam1.Text.Split(':');
-                if (R.Length < 2) throw new Exception("Connection String");
-                string[] H = R[0].Split('_');
-                if (H.Length == 0) throw new Exception("Invalid Hostname");
+                string[] Parts = cmbParam1.Text.Split(':');
+                if (Parts.Length < 2) throw new Exception("Connection String");
+                string[] NameParts = Parts[0].Split('_');
+                if (NameParts.Length == 0) throw new Exception("Invalid Hostname");
                 // With no underscore the whole part is the host name. With more than one
                 // underscore, no host name is set here.
-                if (H.Length == 1) Com.HostName = H[0];
-                if (H.Length == 2) Com.HostName = H[1];
+                if (NameParts.Length == 1) Com.HostName = NameParts[0];
+                if (NameParts.Length == 2) Com.HostName = NameParts[1];
 
                 Com.HeartBeatEnabled = tlHeartBeat.Checked;
                 Com.ForceReconnect = tlAutoReconnect.Checked;
 
                 // The port is always taken from the last colon-separated part.
-                Com.Port = int.Parse(R[R.Length - 1]);
+                Com.Port = int.Parse(Parts[Parts.Length - 1]);
 
                 Com.OnDisconnect += new EventHandler(Connection_OnDisconnect);
                 Com.OnConnection += new EventHandler(Connection_OnConnection);
