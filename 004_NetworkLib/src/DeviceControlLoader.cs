@@ -54,9 +54,9 @@ namespace NetworkLib
                 {
                     TabControl SubControl = (TabControl)Parent.Controls[i];
                     TabControl.TabPageCollection SubControlPages = SubControl.TabPages;
-                    foreach (TabPage Chart in SubControlPages)
+                    foreach (TabPage Page in SubControlPages)
                     {
-                        Load(Chart, Device,Action);
+                        Load(Page, Device,Action);
                     }
                 }
                 else if (Parent.Controls[i] is SplitContainer)

@@ -52,9 +52,9 @@ namespace NetworkLib
                 {
                     TabControl SubControl = (TabControl)Parent.Controls[i];
                     TabControl.TabPageCollection SubControlPages = SubControl.TabPages;
-                    foreach (TabPage Chart in SubControlPages)
+                    foreach (TabPage Page in SubControlPages)
                     {
-                        Load(Chart, V, Action);
+                        Load(Page, V, Action);
                     }
                 }
                 else if (Parent.Controls[i] is SplitContainer)
