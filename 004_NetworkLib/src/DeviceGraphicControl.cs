@@ -51,12 +51,12 @@ namespace NetworkLib
             // though later subscriptions show up through the inner wrappers.
             get
             {
-                List<ReadOnlyCollection<SavableObject>> Empty = new List<ReadOnlyCollection<SavableObject>>();
+                List<ReadOnlyCollection<SavableObject>> Groups = new List<ReadOnlyCollection<SavableObject>>();
                 for (int i = 0; i < _LoadedRegisters.Count; i++)
                 {
-                    Empty.Add(_LoadedRegisters[i].AsReadOnly());
+                    Groups.Add(_LoadedRegisters[i].AsReadOnly());
                 }
-                return Empty.AsReadOnly();
+                return Groups.AsReadOnly();
             }
         }
         /// <summary>
@@ -228,9 +228,9 @@ namespace NetworkLib
                     {
                         TabControl SubControl = (TabControl)MainControl.Controls[i];
                         TabControl.TabPageCollection SubControlPages = SubControl.TabPages;
-                        foreach (TabPage Chart in SubControlPages)
+                        foreach (TabPage Page in SubControlPages)
                         {
-                            BindToSubControlChangedEvents(Chart);
+                            BindToSubControlChangedEvents(Page);
                         }
                     }
                 }
@@ -287,10 +287,10 @@ namespace NetworkLib
             // DataFetching stays set while derived code writes register values into the inputs, so
             // those changes are not reported as user edits.
             DataFetching = true;
-            bool W = false;
+            bool Loaded = false;
             try
             {
-                W = LoadDevice(R);
+                Loaded = LoadDevice(R);
             }
             catch (Exception ex)
             {
@@ -299,7 +299,7 @@ namespace NetworkLib
                 AppMessage.Reporter.Report(ex, "Error Loading Device", MessageType.InternalError);
             }
             DataFetching = false;
-            return W;
+            return Loaded;
         }
 
         /// <summary>
