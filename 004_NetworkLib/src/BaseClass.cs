@@ -152,7 +152,6 @@ namespace NetworkLib
                 // chunk.
                 if (Connection != null && Connection.isConnected && Timer.ElapsedMilliseconds > Connection.TimeOut)
                 {
-                    var x = Timer.ElapsedMilliseconds;
                     lock (this)
                     {
                         // A chunk that arrived before the lock was taken restarted the timer and
@@ -271,7 +270,7 @@ namespace NetworkLib
                     if (ActiveParsers[j].State == GenericParser.ParserState.Done) continue;
                     ActiveParsers[j].TotalByteReceivedLength = bytesReceived.Count;
                     bool wasIdle = ActiveParsers[j].State == GenericParser.ParserState.Idle;
-                    var P1 = ActiveParsers[j].Parse(bytesReceived[i]);
+                    var Parsed = ActiveParsers[j].Parse(bytesReceived[i]);
                     bool startParser = ActiveParsers[j].State == GenericParser.ParserState.Parsing;
                     if (wasIdle)
                     {
@@ -284,10 +283,10 @@ namespace NetworkLib
                             SubActiveParsers.Add(ActiveParsers[j].MakeInstance());
                         }
                     }
-                    if (P1 != null && P1.isPrimitiveValid)
+                    if (Parsed != null && Parsed.isPrimitiveValid)
                     {
-                        PrimitivesParsed.Push(P1);
-                        P1.DiscoveringParser = ActiveParsers[j];
+                        PrimitivesParsed.Push(Parsed);
+                        Parsed.DiscoveringParser = ActiveParsers[j];
                         bool DoNotParseYet = false;
                         for (int k = 0; k < ActiveParsers.Count; k++)
                         {
@@ -426,20 +425,20 @@ namespace NetworkLib
                     // Checked again after acquiring the lock, because another request may have
                     // held it while the abort happened.
                     if (RP.bAbort.bAbort) return null;
-                    int c = 0;
-                    byte[] Pss;
-                    Pss = RP.PrimitiveToSend;
+                    int Attempts = 0;
+                    byte[] Frame;
+                    Frame = RP.PrimitiveToSend;
                     do
                     {
                         // Clears any leftover primitive so a stale frame is not taken as this
                         // request's answer.
                         LastReceivedPrimitive = null;
-                        c++;
+                        Attempts++;
                         
                         
-                        RaisePrimitiveSent(RP.P, Pss);
+                        RaisePrimitiveSent(RP.P, Frame);
                         
-                        if (Connection.SendBytes(Pss, RP.bAbort, false))
+                        if (Connection.SendBytes(Frame, RP.bAbort, false))
                         {
                             if (RP.ExpectResponse)
                                 Prim = WaitResponse(RP.bAbort, RP.Timeout > -1 ? RP.Timeout : RequestTimeOut, RP.ResponseIdentifier, RP.P);
@@ -449,7 +448,7 @@ namespace NetworkLib
 
                         // A response that is not an acknowledgement still triggers a retry, but it
                         // is returned if the retries run out.
-                        if (c > _Retries || ((Prim != null) && Prim.isAck && Prim.isResponse))
+                        if (Attempts > _Retries || ((Prim != null) && Prim.isAck && Prim.isResponse))
                             break;
                     }
                     while (!RP.bAbort.bAbort);
