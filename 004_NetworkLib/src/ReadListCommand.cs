@@ -186,9 +186,9 @@ namespace NetworkLib
                  current.Tag = true;
                  // The copy stops at the end of the reply. When the device returns fewer bytes
                  // than requested, the tail of raw stays zero and is still decoded.
-                 for (int i2 = i * reg.ElementLength; i2 - i * reg.ElementLength < raw.Length && i2 < data.Length; i2++)
+                 for (int byteIndex = i * reg.ElementLength; byteIndex - i * reg.ElementLength < raw.Length && byteIndex < data.Length; byteIndex++)
                 {
-                    raw[i2 - i * reg.ElementLength] = data[i2];
+                    raw[byteIndex - i * reg.ElementLength] = data[byteIndex];
                 }
                  current.fromByte(raw);
                  // Only the first end marker shrinks endIndex. Elements after it in the same reply
@@ -245,17 +245,17 @@ namespace NetworkLib
         }
         List<RegisterData> getSequenceAt(ushort index, ushort max)
          {
-             var re = new List<RegisterData>();
+             var sequence = new List<RegisterData>();
              var first = elements[index++];
-             re.Add(first);
+             sequence.Add(first);
              // A sequence only grows while the element indices stay consecutive with the first
              // one, so a gap in the sorted list starts a new request. It also stops at endIndex
              // and at the protocol budget.
-             while (index<endIndex && elements[index].index == first.index + re.Count && re.Count<max)
+             while (index<endIndex && elements[index].index == first.index + sequence.Count && sequence.Count<max)
              {
-                 re.Add(elements[index++]);
+                 sequence.Add(elements[index++]);
              }
-             return re;
+             return sequence;
          }
         public override void Dispose()
         {
