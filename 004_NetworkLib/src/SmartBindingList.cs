@@ -29,9 +29,9 @@ namespace NetworkLib
         /// Replaces the visible items with a snapshot of the given collection, dropping any current
         /// sort order.
         /// </summary>
-        private Action<SmartBindingList<T>, Collection<T>> populateBaseList = (a, b) =>
+        private Action<SmartBindingList<T>, Collection<T>> populateBaseList = (list, source) =>
         {
-            a.ResetItems(b.ToList<T>());
+            list.ResetItems(source.ToList<T>());
         };
 
         private ListSortDirection sortDirection;
@@ -207,10 +207,10 @@ namespace NetworkLib
 
             // Events are muted while the items are rebuilt so the grid does not get one event per
             // re-inserted row.
-            bool pre = RaiseListChangedEvents;
+            bool raiseEvents = RaiseListChangedEvents;
             RaiseListChangedEvents = false;
             ResetItems(orderBy.Invoke(Items.ToList()).ToList());
-            RaiseListChangedEvents = pre;
+            RaiseListChangedEvents = raiseEvents;
         }
 
         private void CreateOrderByMethod(PropertyDescriptor prop, string orderByMethodName, string cacheKey)
