@@ -274,8 +274,8 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             // A phase-dependent register gets three copies of its element range, one per phase
             // block, and the indexers rely on that order; a non-phase register gets a single
             // block.
-            bool issphase = Params.PhaseDependant;
-            if (issphase)
+            bool isPhase = Params.PhaseDependant;
+            if (isPhase)
             {
                 if (Params.ElementCount > 0)
                     for (int i = 0; i < 3; i++)
@@ -324,13 +324,13 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
         {
             get
             {
-                int index = (byte)PhaseIndex;
+                int phase = (byte)PhaseIndex;
 
                 // Same block layout as the two-argument indexer; the returned list is a new copy,
                 // so adding or removing items in it does not change this list.
-                int index1 = index*Params.ElementCount;
+                int blockStart = phase*Params.ElementCount;
                 List<T> list = new List<T>();
-                for (int i = index1; i < (Params.ElementCount + index1); i ++)
+                for (int i = blockStart; i < (Params.ElementCount + blockStart); i ++)
                 {
                     list.Add(this[i]);
                 }
@@ -560,18 +560,18 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             m_registers = new RegisterParams[256][];
             DuplicateList = new bool[256][];
 
-            AccessRights a = AccessRights.READ_WRITE;
+            AccessRights accessBits = AccessRights.READ_WRITE;
             int num_items = 0;
 
             // Counts the set bits of READ_WRITE to decide how many access slots each register
             // number gets, one slot per access bit.
-            while (((int)a) > 0)
+            while (((int)accessBits) > 0)
             {
-                if ((1 & (int)a) > 0)
+                if ((1 & (int)accessBits) > 0)
                 {
                     num_items++;
                 }
-                a = (AccessRights)(((int)a) >> 1);
+                accessBits = (AccessRights)(((int)accessBits) >> 1);
             }
 
             for (int i = 0; i < m_registers.Length; i++)
@@ -586,7 +586,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
         public bool RegisterRegister(RegisterParams Reg)
         {
             bool res = true;
-            bool runningdirection = false;
+            bool isDuplicate = false;
             for (int i = 0; i < m_registers[Reg.Number].Length; i++)
             {
                 // Slot i corresponds to access bit 2^i, so a READ_WRITE register lands in every
@@ -603,8 +603,8 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                     // The first slot a register fills is marked false and every further slot of
                     // the same register true, so a reader can tell repeated entries of one
                     // register apart from its primary slot.
-                    DuplicateList[Reg.Number][i] = runningdirection;
-                    runningdirection = true;
+                    DuplicateList[Reg.Number][i] = isDuplicate;
+                    isDuplicate = true;
                 }
             }
             return res;
@@ -615,20 +615,20 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
         {
             get
             {
-                List<ReadOnlyCollection<RegisterParams>> list1 = new List<ReadOnlyCollection<RegisterParams>>();
+                List<ReadOnlyCollection<RegisterParams>> rows = new List<ReadOnlyCollection<RegisterParams>>();
                 for (int i = 0; i < m_registers.Length; i++)
                 {
-                    List<RegisterParams> list2 = new List<RegisterParams>();
+                    List<RegisterParams> row = new List<RegisterParams>();
                     if (m_registers != null && m_registers[i] != null)
                     {
                         for (int j = 0; j < m_registers[i].Length; j++)
                         {
-                            list2.Add(m_registers[i][j]);
+                            row.Add(m_registers[i][j]);
                         }
-                        list1.Add(list2.AsReadOnly());
+                        rows.Add(row.AsReadOnly());
                     }
                 }
-                return list1.AsReadOnly();
+                return rows.AsReadOnly();
             }
         }
         ///<summary>This property has no explicit documentation</summary>
@@ -636,20 +636,20 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
         {
             get
             {
-                List<ReadOnlyCollection<bool>> list1 = new List<ReadOnlyCollection<bool>>();
+                List<ReadOnlyCollection<bool>> rows = new List<ReadOnlyCollection<bool>>();
                 for (int i = 0; i < DuplicateList.Length; i++)
                 {
-                    List<bool> list2 = new List<bool>();
+                    List<bool> row = new List<bool>();
                     if (DuplicateList != null && DuplicateList[i] != null)
                     {
                         for (int j = 0; j < DuplicateList[i].Length; j++)
                         {
-                            list2.Add(DuplicateList[i][j]);
+                            row.Add(DuplicateList[i][j]);
                         }
-                        list1.Add(list2.AsReadOnly());
+                        rows.Add(row.AsReadOnly());
                     }
                 }
-                return list1.AsReadOnly();
+                return rows.AsReadOnly();
             }
         }
 
@@ -699,12 +699,12 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             {
                 // Spaces are removed and an odd digit count gets a trailing '0', so "ABC" parses
                 // as bytes AB and C0.
-                string test = data.Replace(" ", "");
-                if (test.Length % 2 == 1)
-                    test += '0';
-                for (int i = 0; i < test.Length; i += 2)
+                string digits = data.Replace(" ", "");
+                if (digits.Length % 2 == 1)
+                    digits += '0';
+                for (int i = 0; i < digits.Length; i += 2)
                 {
-                    list.Add(byte.Parse(test[i].ToString() + test[i + 1], NumberStyle));
+                    list.Add(byte.Parse(digits[i].ToString() + digits[i + 1], NumberStyle));
                 }
             }
             catch
@@ -748,11 +748,11 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             // cleared first and then set again only when setOn is true; with holder 0b1010, flag
             // 0b0010 and setOn false the result is 0b1000.
             ulong reversed = ulong.MaxValue - flag;
-            ulong nower = flagHolder & (reversed);
+            ulong result = flagHolder & (reversed);
             if (setOn)
-                nower |= flag;
+                result |= flag;
 
-            return nower;
+            return result;
         }
         ///<summary>This method has no explicit documentation</summary>
         /// <param name="time">This parameter has no explicit documentation</param>
@@ -880,11 +880,11 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                     }
                     else if (SourceType == typeof(List<String>))
                     {
-                        List<String> ts = new List<string>();
+                        List<String> values = new List<string>();
                         // Values are separated by '~'; only an empty string gives an empty list.
                         if (((String)d).Length > 0)
-                            ts.AddRange(((String)d).Split('~'));
-                        return ts;
+                            values.AddRange(((String)d).Split('~'));
+                        return values;
                     }
                     else if (SourceType == typeof(TimeSpan))
                     {
