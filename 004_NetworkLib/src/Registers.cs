@@ -768,102 +768,102 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
         private static DateTime UnixEpoch = new DateTime(1970, 1, 1);
 
         ///<summary>This method has no explicit documentation</summary>
-        /// <param name="SourceType">This parameter has no explicit documentation</param>
+        /// <param name="TargetType">This parameter has no explicit documentation</param>
         /// <param name="DBAttributes">This parameter has no explicit documentation</param>
         /// <param name="d">This parameter has no explicit documentation</param>
-        public static object ConvertDataToType(object d, Type SourceType, DBParamsAttribute DBAttributes = null)
+        public static object ConvertDataToType(object d, Type TargetType, DBParamsAttribute DBAttributes = null)
         {
 
-            Type SourceTypetmp = d.GetType();
+            Type SourceType = d.GetType();
             // An exact type match is returned unchanged; every branch below handles only specific
             // source and target pairs.
-            if (SourceTypetmp == SourceType)
+            if (SourceType == TargetType)
                 return d;
 
-            if (SourceTypetmp == typeof(Int64) || SourceTypetmp == typeof(double))
+            if (SourceType == typeof(Int64) || SourceType == typeof(double))
             {
-                if (SourceType == typeof(Int32))
+                if (TargetType == typeof(Int32))
                 {
                     return Convert.ToInt32(d);
                 }
             }
-            if (SourceTypetmp == typeof(Int32)
-                || SourceTypetmp == typeof(Int64)
-                || SourceTypetmp == typeof(double))
+            if (SourceType == typeof(Int32)
+                || SourceType == typeof(Int64)
+                || SourceType == typeof(double))
             {
-                if (SourceType == typeof(UInt32))
+                if (TargetType == typeof(UInt32))
                 {
                     return Convert.ToUInt32(d);
                 }
             }
-            if (SourceTypetmp == typeof(Int32))
+            if (SourceType == typeof(Int32))
             {
-                if (SourceType == typeof(UInt64))
+                if (TargetType == typeof(UInt64))
                 {
                     return Convert.ToUInt64(d);
                 }
             }
-            if (SourceTypetmp == typeof(Int64))
+            if (SourceType == typeof(Int64))
             {
-                if (SourceType == typeof(UInt64))
+                if (TargetType == typeof(UInt64))
                 {
                     return Convert.ToUInt64(d);
                 }
             }
-            if ((SourceTypetmp == typeof(Int32)
-                || SourceTypetmp == typeof(double)))
+            if ((SourceType == typeof(Int32)
+                || SourceType == typeof(double)))
             {
-                if (SourceType == typeof(UInt16))
+                if (TargetType == typeof(UInt16))
                 {
                     return Convert.ToUInt16(d);
                 }
             }
-            if ((SourceTypetmp == typeof(Int32)
-                || SourceTypetmp == typeof(double)))
+            if ((SourceType == typeof(Int32)
+                || SourceType == typeof(double)))
             {
-                if (SourceType == typeof(Int16))
+                if (TargetType == typeof(Int16))
                 {
                     return Convert.ToInt16(d);
                 }
             }
-            if ((SourceTypetmp == typeof(Int32)
-                || SourceTypetmp == typeof(double)))
+            if ((SourceType == typeof(Int32)
+                || SourceType == typeof(double)))
             {
-                if (SourceType == typeof(byte))
+                if (TargetType == typeof(byte))
                 {
                     return Convert.ToByte(d);
                 }
             }
-            if ((SourceTypetmp == typeof(Int32)
-                || SourceTypetmp == typeof(double)))
+            if ((SourceType == typeof(Int32)
+                || SourceType == typeof(double)))
             {
-                if (SourceType == typeof(SByte))
+                if (TargetType == typeof(SByte))
                 {
                     return Convert.ToSByte(d);
                 }
             }
-            if ((SourceTypetmp == typeof(Int32)
-                || SourceTypetmp == typeof(double)))
+            if ((SourceType == typeof(Int32)
+                || SourceType == typeof(double)))
             {
-                if (SourceType == typeof(String))
+                if (TargetType == typeof(String))
                 {
                     return d.ToString();
                 }
             }
 
-            if (SourceTypetmp == typeof(String))
+            if (SourceType == typeof(String))
             {
                 if (DBAttributes != null && DBAttributes.Hexadecimal)
                 {
-                    if (SourceType == typeof(Int32))
+                    if (TargetType == typeof(Int32))
                     {
                         return Convert.ToInt32(d.ToString(), 16);
                     }
-                    if (SourceType == typeof(UInt16))
+                    if (TargetType == typeof(UInt16))
                     {
                         return Convert.ToUInt16(d.ToString(), 16);
                     }
-                    if (SourceType == typeof(UInt32))
+                    if (TargetType == typeof(UInt32))
                     {
                         return Convert.ToUInt32(d.ToString(), 16);
                     }
@@ -874,11 +874,11 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                 }
                 else
                 {
-                    if (SourceType.IsEnum)
+                    if (TargetType.IsEnum)
                     {
-                        return Enum.Parse(SourceType, d.ToString());
+                        return Enum.Parse(TargetType, d.ToString());
                     }
-                    else if (SourceType == typeof(List<String>))
+                    else if (TargetType == typeof(List<String>))
                     {
                         List<String> values = new List<string>();
                         // Values are separated by '~'; only an empty string gives an empty list.
@@ -886,42 +886,42 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                             values.AddRange(((String)d).Split('~'));
                         return values;
                     }
-                    else if (SourceType == typeof(TimeSpan))
+                    else if (TargetType == typeof(TimeSpan))
                     {
                         // The string is read as a whole number of seconds, so "90" becomes 1
                         // minute 30 seconds.
                         TimeSpan span = new TimeSpan(0, 0, int.Parse(d.ToString()));
                         return span;
                     }
-                    else if (SourceType == typeof(Int32))
+                    else if (TargetType == typeof(Int32))
                     {
                         return Convert.ToInt32(d.ToString());
                     }
-                    else if (SourceType == typeof(Int16))
+                    else if (TargetType == typeof(Int16))
                     {
                         return Convert.ToInt16(d.ToString());
                     }
-                    else if (SourceType == typeof(UInt16))
+                    else if (TargetType == typeof(UInt16))
                     {
                         return Convert.ToUInt16(d.ToString());
                     }
-                    else if (SourceType == typeof(UInt64))
+                    else if (TargetType == typeof(UInt64))
                     {
                         return Convert.ToUInt64(d.ToString());
                     }
-                    else if (SourceType == typeof(byte))
+                    else if (TargetType == typeof(byte))
                     {
                         return Convert.ToByte(d.ToString());
                     }
-                    else if (SourceType == typeof(double))
+                    else if (TargetType == typeof(double))
                     {
                         return Convert.ToDouble(d.ToString());
                     }
-                    else if (SourceType == typeof(Boolean))
+                    else if (TargetType == typeof(Boolean))
                     {
                         return Boolean.Parse(d.ToString());
                     }
-                    else if (SourceType == typeof(System.IO.FileInfo))
+                    else if (TargetType == typeof(System.IO.FileInfo))
                     {
                         return new System.IO.FileInfo(d.ToString());
                     }
@@ -929,22 +929,22 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             }
             else
             {
-                if (SourceTypetmp == typeof(Int16))
+                if (SourceType == typeof(Int16))
                 {
-                    if (SourceType == typeof(Boolean))
+                    if (TargetType == typeof(Boolean))
                     {
                         return Convert.ToBoolean(d);
                     }
                 }
-                else if (SourceTypetmp == typeof(DBNull))
+                else if (SourceType == typeof(DBNull))
                 {
                     // A database null becomes an empty string or zero for these two targets; for
                     // any other target the DBNull value itself is returned.
-                    if (SourceType == typeof(String))
+                    if (TargetType == typeof(String))
                     {
                         d = "";
                     }
-                    else if (SourceType == typeof(Int32))
+                    else if (TargetType == typeof(Int32))
                     {
                         d = 0;
                     }
