@@ -890,8 +890,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                     {
                         // The string is read as a whole number of seconds, so "90" becomes 1
                         // minute 30 seconds.
-                        TimeSpan span = new TimeSpan(0, 0, int.Parse(d.ToString()));
-                        return span;
+                        return new TimeSpan(0, 0, int.Parse(d.ToString()));
                     }
                     else if (TargetType == typeof(Int32))
                     {
