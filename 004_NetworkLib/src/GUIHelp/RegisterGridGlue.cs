@@ -27,12 +27,12 @@ namespace NetworkLib.GUIHelp
             {
                 for (int i = 0; i < LastList.Count; i++)
                 {
-                    AlignedRegisters at = LastList[i] as AlignedRegisters;
-                    for (int k = 0; k < at.Items.Count; k++)
+                    AlignedRegisters Aligned = LastList[i] as AlignedRegisters;
+                    for (int k = 0; k < Aligned.Items.Count; k++)
                     {
                         // Removing a newly built delegate works because delegates compare equal by
                         // target and method.
-                        at.Items[k].Item1.OnDataFetched -= new EventHandler(Item1_OnDataFetched);
+                        Aligned.Items[k].Item1.OnDataFetched -= new EventHandler(Item1_OnDataFetched);
                     }
                 }
             }
