@@ -187,7 +187,7 @@ namespace NetworkLib
 
         public static void RunQueue(List<BaseProgressCommand> Items)
         {
-            Command.AddYQueuedCommands(Items);
+            Command.AddQueuedCommands(Items);
         }
 
         public static void RunCommandQ()
@@ -197,7 +197,7 @@ namespace NetworkLib
             CommandQ.Clear();
         }
 
-        public void AddYQueuedCommands(List<BaseProgressCommand> Items)
+        public void AddQueuedCommands(List<BaseProgressCommand> Items)
         {
          
             // An empty list queues no pool work at all.

@@ -301,7 +301,7 @@ namespace ZenleTia.GraphicalControls
             }
             // All read commands are queued together; a selection with no known registers queues an
             // empty list.
-            NetworkLib.CommandManager.Command.AddYQueuedCommands(cmdList);
+            NetworkLib.CommandManager.Command.AddQueuedCommands(cmdList);
         }
     }
 }

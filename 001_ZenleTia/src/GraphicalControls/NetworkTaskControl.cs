@@ -112,7 +112,7 @@ namespace ZenleTia.GraphicalControls
                 // Queues a read of the configured-device count alongside the recovery start.
                 ReadListCommand rNumDevices = new ReadListCommand(currentDevice, currentDevice.NbConfiguredDevices);
                 Commands.Add(rNumDevices);
-                CommandManager.Command.AddYQueuedCommands(Commands);
+                CommandManager.Command.AddQueuedCommands(Commands);
 
                 ByteRegister Reg = new ByteRegister(SYRITIARegisterInfo.StartRecoveryRegister);
                 Reg.Value = (byte)udRecoveryPasses.Value;
