@@ -101,7 +101,7 @@ namespace ZenleTia.GraphicalControls
             this.Enabled = valid;
             if (valid)
             {
-                this.ControlDevice = R as GenericDevice;
+                this.ControlDevice = R;
                 // The grid binds to a new SmartBindingList over the device's DListGrid on each
                 // load. The designer's BindingSource is replaced here.
                 SmartBindingList<DeviceListGrid> bindingList = new SmartBindingList<DeviceListGrid>(currentDevice.DListGrid);
