@@ -27,7 +27,7 @@ namespace ZenleTia
 
         List<byte> DataBytes = new List<byte>();
 
-        ParsingState Par;
+        ParsingState Step;
 
         bool HasData = true;
 
@@ -35,19 +35,19 @@ namespace ZenleTia
 
         public override GenericPrimitiveReceived Parse(byte b)
         {
-            switch (Par)
+            switch (Step)
             {
                 case ParsingState.StartByte:
                     // Bytes before 0x20 are dropped while waiting for the start byte.
                     if (b == 0x20)
                     {
-                        Par = ParsingState.PacketLength;
+                        Step = ParsingState.PacketLength;
                         State = ParserState.DataReceived;
                         LastPrimitiveReceived.StartByte = b;
                     }
                     break;
                 case ParsingState.PacketLength:
-                    Par = ParsingState.Address;
+                    Step = ParsingState.Address;
                     LastPrimitiveReceived.Length = b;
                     // Length counts address, ID and command, so 3 means no data bytes follow. A
                     // length below 3 is no frame: the parser waits for the next start byte.
@@ -57,18 +57,18 @@ namespace ZenleTia
                         HasData = false;
                     break;
                 case ParsingState.Address:
-                    Par = ParsingState.ID;
+                    Step = ParsingState.ID;
                     LastPrimitiveReceived.SerialAddress = b;
                     break;
                 case ParsingState.ID:
-                    Par = ParsingState.Command;
+                    Step = ParsingState.Command;
                     LastPrimitiveReceived.MessageID = b;
                     break;
                 case ParsingState.Command:
                     if (HasData)
-                        Par = ParsingState.Data;
+                        Step = ParsingState.Data;
                     else
-                        Par = ParsingState.Checksum;
+                        Step = ParsingState.Checksum;
                     LastPrimitiveReceived.Command = b;
                     break;
                 case ParsingState.Data:
@@ -76,7 +76,7 @@ namespace ZenleTia
                     if (DataBytes.Count == (LastPrimitiveReceived.Length - 3))
                     {
                         LastPrimitiveReceived.AddDataBytes(DataBytes.ToArray());
-                        Par = ParsingState.Checksum;
+                        Step = ParsingState.Checksum;
                     }
                     break;
                 case ParsingState.Checksum:
@@ -97,7 +97,7 @@ namespace ZenleTia
         public override void ResetParser()
         {
             State = ParserState.WaitingStartByte;
-            Par = ParsingState.StartByte;
+            Step = ParsingState.StartByte;
             LastPrimitiveReceived = new RALDARENPrimitiveReceived();
             DataBytes.Clear();
             HasData = true;
@@ -283,8 +283,8 @@ namespace ZenleTia
                     //Package Acknowldge
                     if (RawData.Count < 8)
                         return false;
-                    bool val = (RawData[7] & 0xc0) == 0xc0;
-                    return !val;
+                    bool isNack = (RawData[7] & 0xc0) == 0xc0;
+                    return !isNack;
                 }
                 else
                     return isResponse && ((Command & 0x40) != 0x40);
