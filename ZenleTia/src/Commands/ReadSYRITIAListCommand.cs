@@ -367,16 +367,16 @@ namespace ZenleTia.Commands
                                     }
                                     if (!dataError)
                                     {
-                                    ushort currentelement;
+                                    ushort elementsDone;
                                     			if(Write)
-                                    				currentelement=ackElements(result, sequenceRequested);
+                                    				elementsDone=ackElements(result, sequenceRequested);
                                     			else if(bitMode)
-                                    				currentelement=updateBitElements(result, sequenceRequested);
+                                    				elementsDone=updateBitElements(result, sequenceRequested);
                                     			else
-                                    				currentelement=updateElements(result, sequenceRequested);
+                                    				elementsDone=updateElements(result, sequenceRequested);
 
                                     lock (currentIndex_lock)
-                                        this.currentIndex = (ushort)Math.Max(this.currentIndex,(currentelement+currentIndex));
+                                        this.currentIndex = (ushort)Math.Max(this.currentIndex,(elementsDone+currentIndex));
                                     if (recieved.isULAck)
                                         RaiseCommandWarning("Unexpected Length Ack");
                                     }
