@@ -32,8 +32,8 @@ namespace ZenleTia.GraphicalControls
 
         private void btnGet_Click(object sender, EventArgs e)
         {
-            RegisterData d = currentDevice.Mac;
-            ReadSYRITIAListCommand r = new ReadSYRITIAListCommand(currentDevice, d, EndsOn.ExplicitStop, null);
+            RegisterData mac = currentDevice.Mac;
+            ReadSYRITIAListCommand r = new ReadSYRITIAListCommand(currentDevice, mac, EndsOn.ExplicitStop, null);
             // The read is queued to the worker, and the text box changes only in OnDataFetched.
             Command.AddWorkerCommand(r, true);
         }
