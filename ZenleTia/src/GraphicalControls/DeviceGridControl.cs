@@ -441,18 +441,18 @@ namespace ZenleTia.GraphicalControls
         {
             this.GridClipBoard.Clear();
             this.GridClipBoard.AddRange(GetCellSelection(true));
-            StringBuilder R = new StringBuilder();
+            StringBuilder clipboardText = new StringBuilder();
             for (int i = 0; i < GridClipBoard.Count; i++)
             {
                 // Each value is formatted with the style of its own cell, so a value of 26 in an
                 // "X4" column is copied as "001A". The values are joined with no separator.
-                R.Append(string.Format("{0:" + GridClipBoard[i].Style.Format + "}", GridClipBoard[i].Value));
+                clipboardText.Append(string.Format("{0:" + GridClipBoard[i].Style.Format + "}", GridClipBoard[i].Value));
             }
             // Clipboard.SetText throws on an empty string, so the system clipboard is only set
             // when at least one value produced text.
-            if (!string.IsNullOrEmpty(R.ToString()))
+            if (!string.IsNullOrEmpty(clipboardText.ToString()))
             {
-                Clipboard.SetText(R.ToString());
+                Clipboard.SetText(clipboardText.ToString());
             }
         }
 
