@@ -81,7 +81,7 @@ namespace DPatTool
                         }
                         else
                         {
-                            messageToSend.Add(6);
+                            messageToSend.Add((byte)ModbusC.PresetSingleRegister);
                         }
 
                     }
