@@ -64,23 +64,23 @@ namespace DPatTool.Controls
 
             if (e.Prim is ZenleTia.RALDARENPrimitiveReceived && e.Prim.isEvent)
             {
-                RALDARENPrimitiveReceived P = e.Prim as RALDARENPrimitiveReceived;
+                RALDARENPrimitiveReceived Received = e.Prim as RALDARENPrimitiveReceived;
 
-                MonitorPacket Prim = new MonitorPacket();
+                MonitorPacket Packet = new MonitorPacket();
 
                 // The "u" format gives the sortable pattern yyyy-MM-dd HH:mm:ssZ.
-                Prim.TimeStamp = string.Format("{0:u}",DateTime.UtcNow);
+                Packet.TimeStamp = string.Format("{0:u}",DateTime.UtcNow);
  
-                Prim.DLL = P.DLL.ToString();
+                Packet.DLL = Received.DLL.ToString();
 
-                if (P.DLL.NL != null)
-                    Prim.NL = P.DLL.NL.ToString();
+                if (Received.DLL.NL != null)
+                    Packet.NL = Received.DLL.NL.ToString();
                 else
-                    Prim.NL = "";
+                    Packet.NL = "";
 
-                if (P.DLL.NL is DpatNL)
+                if (Received.DLL.NL is DpatNL)
                 {
-                    var dnl = P.DLL.NL as DpatNL;
+                    var dnl = Received.DLL.NL as DpatNL;
 
                     StringBuilder sb = new StringBuilder();
                     var Data = dnl.ALData;
@@ -94,7 +94,7 @@ namespace DPatTool.Controls
                         sb.Append("Address:");
                         sb.Append(Data[0].ToString());
                         sb.Append(", ");
-                        Prim.Addr =Data[0];
+                        Packet.Addr =Data[0];
                         sb.Append("Func:");
                         sb.Append(((ModbusC)(Data[1])).ToString());
                         sb.Append(", ");
@@ -122,21 +122,21 @@ namespace DPatTool.Controls
 
                         // Bit 2 of the low byte of Add413.
                         if ((Data[30] & 4) == 4)
-                            Prim.DpatFgcHB ="true";
+                            Packet.DpatFgcHB ="true";
                         else
-                            Prim.DpatFgcHB ="false";
+                            Packet.DpatFgcHB ="false";
 
                         // Bit 7 of the high byte, which is bit 15 of Add413.
                         if ((Data[29] & 128) == 128)
-                            Prim.DPATFGCTMO ="true";
+                            Packet.DPATFGCTMO ="true";
                         else
-                            Prim.DPATFGCTMO ="false";
+                            Packet.DPATFGCTMO ="false";
 
                         // Upper nibble of Add413's low byte for StartP1, lower nibble of its high
                         // byte for StartP2. With Data[29]=0x85 and Data[30]=0x34 this gives
                         // StartP1=3 and StartP2=5, and both flags are true.
-                        Prim.StartP1 = (byte)((Data[30] & 0xF0) >> 4);
-                        Prim.StartP2 = (byte)(Data[29] & 0x0F);
+                        Packet.StartP1 = (byte)((Data[30] & 0xF0) >> 4);
+                        Packet.StartP2 = (byte)(Data[29] & 0x0F);
 
                 
                     }
@@ -149,17 +149,17 @@ namespace DPatTool.Controls
                             sb.Append(' ');
                         }
                     }
-                    Prim.AL = sb.ToString();
+                    Packet.AL = sb.ToString();
         
                 }
 
-                Primitives.Add(Prim);
+                Primitives.Add(Packet);
 
                 // DBC stays null until the schema command completes, so earlier packets are only
                 // shown, never stored.
                 if (DBC != null)
                 {
-                    InsertDatabaseItems IDI = new InsertDatabaseItems(DBC, Prim, false, false);
+                    InsertDatabaseItems IDI = new InsertDatabaseItems(DBC, Packet, false, false);
       
       
                     CommandManager.Run(IDI, true);
@@ -178,10 +178,10 @@ namespace DPatTool.Controls
             }
         }
 
-        private void AppendText(StringBuilder sb, int Pos, string Text, ReadOnlyCollection<byte> Data)
+        private void AppendText(StringBuilder sb, int Pos, string Caption, ReadOnlyCollection<byte> Data)
         {         
             ushort Val = (ushort)((Data[Pos] << 8) + Data[Pos + 1]);
-            sb.Append(Text);
+            sb.Append(Caption);
             sb.Append(Val.ToString());
             sb.Append(", ");
         }
