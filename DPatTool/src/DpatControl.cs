@@ -274,18 +274,18 @@ namespace DPatTool
                     // for the slave that answered last (CurrentDevice - 1), slot 0 before any
                     // slave has answered. Any other responder stores its reading in Signals[0]
                     // and records its index as that slave.
-                    int Index = 0;
+                    int Slot = 0;
                     if (Responder == currentDevice)
                     {
-                        Index = Math.Max(currentDevice.CurrentDevice - 1, 0);
+                        Slot = Math.Max(currentDevice.CurrentDevice - 1, 0);
                     }
                     else
                     {
                         currentDevice.CurrentDevice = Responder.Index;
                     }
-                    Responder.Signals[Index].BaudRate       = Data[0];
-                    Responder.Signals[Index].SignalStrength = Data[1];
-                    Responder.Signals[Index].Noise          = Data[2];
+                    Responder.Signals[Slot].BaudRate       = Data[0];
+                    Responder.Signals[Slot].SignalStrength = Data[1];
+                    Responder.Signals[Slot].Noise          = Data[2];
                     UpdateRoutingLinks();
                     dgvRoutingTable.Refresh();
                     break;
