@@ -596,17 +596,17 @@ namespace DPatTool
                     // The GetSignalQuality branch of ProcessResponse decides where that reading is
                     // stored.
                     SendBytesCommand command = MakeRequest(ModbusC.GetSignalQuality, Current);
-                    SendBytesCommand command2 = MakeRequest(ModbusC.ModbusRoutingTable, currentDevice);
+                    SendBytesCommand routingTableCommand = MakeRequest(ModbusC.ModbusRoutingTable, currentDevice);
                     // These handlers repaint the route drawing as each reply arrives, in addition
                     // to the parsing handler added by MakeRequest.
                     command.OnCommandCompleted += SignalCommand_OnCommandCompleted;
-                    command2.OnCommandCompleted += SignalCommand_OnCommandCompleted;
+                    routingTableCommand.OnCommandCompleted += SignalCommand_OnCommandCompleted;
 
                     // create the request to check the quality of the wireless link
                     CommandManager.Run(command);
 
                     // request the computer device to re-fetch its routing table
-                    CommandManager.Run(command2);
+                    CommandManager.Run(routingTableCommand);
                 }
                 // done
                 if (Current.Router_Ref == null)
@@ -727,13 +727,13 @@ namespace DPatTool
             // Row -1 is the header row and gets no colour.
             if (e.RowIndex != -1)
             {
-                Color BackColor = Color.Gray;
+                Color RowColor = Color.Gray;
                 DPat D = dgvRoutingTable.Rows[e.RowIndex].DataBoundItem as DPat;
 
                 // change the color if not transmitting
                 if (D.Router == 255 || D.Mute)
                 {
-                    BackColor = Color.Gray;
+                    RowColor = Color.Gray;
                 }
                 else
                 {
@@ -744,28 +744,28 @@ namespace DPatTool
                     switch (D.Signals[0].BaudRate)
                     {
                         case 0:
-                            BackColor = Color.Red;
+                            RowColor = Color.Red;
                             break;
                         case 1: 
-                            BackColor = Color.Tomato;
+                            RowColor = Color.Tomato;
                             break;
                         case 2:
-                            BackColor = Color.Yellow;
+                            RowColor = Color.Yellow;
                             break;
                         case 3: 
-                            BackColor = Color.Green;
+                            RowColor = Color.Green;
                             break;
                         case 4:
-                            BackColor = Color.DarkGreen;
+                            RowColor = Color.DarkGreen;
                             break;
                         default:
-                            BackColor = Color.Gray;
+                            RowColor = Color.Gray;
                             break;
                     }
                 }
                 // Sets the whole row's colour, so every cell's formatting pass writes the same
                 // value.
-                dgvRoutingTable.Rows[e.RowIndex].DefaultCellStyle.BackColor = BackColor;
+                dgvRoutingTable.Rows[e.RowIndex].DefaultCellStyle.BackColor = RowColor;
             }
         }
 
