@@ -374,9 +374,9 @@ namespace DPatTool
         #region UI code
 
         // pens used to draw
-        readonly Pen DPen = new Pen(Color.Green);
+        readonly Pen SlavePen = new Pen(Color.Green);
         readonly Pen LPen = new Pen(Color.Black);
-        readonly Pen SPen = new Pen(Color.Blue);
+        readonly Pen MasterPen = new Pen(Color.Blue);
         readonly Pen RedPen = new Pen(Color.Red, 2);
         readonly Pen TomatoPen = new Pen(Color.Tomato, 2);
         readonly Pen YellowPen = new Pen(Color.Orange, 2);
@@ -432,14 +432,14 @@ namespace DPatTool
             if(D.isLocal)
             {
                 // rectangle on the screen where numbers will be on it
-                g.DrawRectangle(SPen, new Rectangle(XPos, YPos,BoxSizeX,BoxSizeY));
+                g.DrawRectangle(MasterPen, new Rectangle(XPos, YPos,BoxSizeX,BoxSizeY));
 
                 g.DrawString(" Modbus Master ", font, brush, new Point(XPos + 5, 80));
             }
             else
             {
                 // rectangle on the screen where numbers will be on it
-                g.DrawRectangle(DPen, new Rectangle(XPos, YPos, BoxSizeX, BoxSizeY));
+                g.DrawRectangle(SlavePen, new Rectangle(XPos, YPos, BoxSizeX, BoxSizeY));
 
                 // write in the index for current dPAT in the grid
                 g.DrawString(" Modbus Slave: " + D.Index.ToString(Format) + Environment.NewLine, font, brush, new Point(XPos, 80));
