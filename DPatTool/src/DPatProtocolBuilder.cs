@@ -55,13 +55,13 @@ namespace DPatTool
                 messageToSend.Add((byte)prim.Address);
                 bool Hasdata = prim.Data != null && prim.Data.Length > 0;
                 // This flag selects function codes 5, 15 and 1 instead of 6, 16 and ReadFunction.
-                bool WriteSingleRegister = prim.Register.RegisterSpecialParams.HasFlag(RegisterDetail.SingleRegister);
+                bool IsSingleRegister = prim.Register.RegisterSpecialParams.HasFlag(RegisterDetail.SingleRegister);
                 // An ElementCount of 0 or 1 takes the single-element write codes.
                 bool IsArray = prim.ElementCount > 1;
 
                 if (Hasdata)
                 {
-                    if (WriteSingleRegister)
+                    if (IsSingleRegister)
                     {
                         if (IsArray)
                         {
@@ -98,7 +98,7 @@ namespace DPatTool
                 }
                 else
                 {
-                    if (WriteSingleRegister)
+                    if (IsSingleRegister)
                     {
                         messageToSend.Add(1);
                     }
