@@ -274,18 +274,18 @@ namespace DPatTool
                     // for the slave that answered last (CurrentDevice - 1), slot 0 before any
                     // slave has answered. Any other responder stores its reading in Signals[0]
                     // and records its index as that slave.
-                    int Index = 0;
+                    int Slot = 0;
                     if (Responder == currentDevice)
                     {
-                        Index = Math.Max(currentDevice.CurrentDevice - 1, 0);
+                        Slot = Math.Max(currentDevice.CurrentDevice - 1, 0);
                     }
                     else
                     {
                         currentDevice.CurrentDevice = Responder.Index;
                     }
-                    Responder.Signals[Index].BaudRate       = Data[0];
-                    Responder.Signals[Index].SignalStrength = Data[1];
-                    Responder.Signals[Index].Noise          = Data[2];
+                    Responder.Signals[Slot].BaudRate       = Data[0];
+                    Responder.Signals[Slot].SignalStrength = Data[1];
+                    Responder.Signals[Slot].Noise          = Data[2];
                     UpdateRoutingLinks();
                     dgvRoutingTable.Refresh();
                     break;
@@ -374,9 +374,9 @@ namespace DPatTool
         #region UI code
 
         // pens used to draw
-        readonly Pen DPen = new Pen(Color.Green);
+        readonly Pen SlavePen = new Pen(Color.Green);
         readonly Pen LPen = new Pen(Color.Black);
-        readonly Pen SPen = new Pen(Color.Blue);
+        readonly Pen MasterPen = new Pen(Color.Blue);
         readonly Pen RedPen = new Pen(Color.Red, 2);
         readonly Pen TomatoPen = new Pen(Color.Tomato, 2);
         readonly Pen YellowPen = new Pen(Color.Orange, 2);
@@ -432,14 +432,14 @@ namespace DPatTool
             if(D.isLocal)
             {
                 // rectangle on the screen where numbers will be on it
-                g.DrawRectangle(SPen, new Rectangle(XPos, YPos,BoxSizeX,BoxSizeY));
+                g.DrawRectangle(MasterPen, new Rectangle(XPos, YPos,BoxSizeX,BoxSizeY));
 
                 g.DrawString(" Modbus Master ", font, brush, new Point(XPos + 5, 80));
             }
             else
             {
                 // rectangle on the screen where numbers will be on it
-                g.DrawRectangle(DPen, new Rectangle(XPos, YPos, BoxSizeX, BoxSizeY));
+                g.DrawRectangle(SlavePen, new Rectangle(XPos, YPos, BoxSizeX, BoxSizeY));
 
                 // write in the index for current dPAT in the grid
                 g.DrawString(" Modbus Slave: " + D.Index.ToString(Format) + Environment.NewLine, font, brush, new Point(XPos, 80));
@@ -596,17 +596,17 @@ namespace DPatTool
                     // The GetSignalQuality branch of ProcessResponse decides where that reading is
                     // stored.
                     SendBytesCommand command = MakeRequest(ModbusC.GetSignalQuality, Current);
-                    SendBytesCommand command2 = MakeRequest(ModbusC.ModbusRoutingTable, currentDevice);
+                    SendBytesCommand routingTableCommand = MakeRequest(ModbusC.ModbusRoutingTable, currentDevice);
                     // These handlers repaint the route drawing as each reply arrives, in addition
                     // to the parsing handler added by MakeRequest.
                     command.OnCommandCompleted += SignalCommand_OnCommandCompleted;
-                    command2.OnCommandCompleted += SignalCommand_OnCommandCompleted;
+                    routingTableCommand.OnCommandCompleted += SignalCommand_OnCommandCompleted;
 
                     // create the request to check the quality of the wireless link
                     CommandManager.Run(command);
 
                     // request the computer device to re-fetch its routing table
-                    CommandManager.Run(command2);
+                    CommandManager.Run(routingTableCommand);
                 }
                 // done
                 if (Current.Router_Ref == null)
@@ -727,13 +727,13 @@ namespace DPatTool
             // Row -1 is the header row and gets no colour.
             if (e.RowIndex != -1)
             {
-                Color BackColor = Color.Gray;
+                Color RowColor = Color.Gray;
                 DPat D = dgvRoutingTable.Rows[e.RowIndex].DataBoundItem as DPat;
 
                 // change the color if not transmitting
                 if (D.Router == 255 || D.Mute)
                 {
-                    BackColor = Color.Gray;
+                    RowColor = Color.Gray;
                 }
                 else
                 {
@@ -744,28 +744,28 @@ namespace DPatTool
                     switch (D.Signals[0].BaudRate)
                     {
                         case 0:
-                            BackColor = Color.Red;
+                            RowColor = Color.Red;
                             break;
                         case 1: 
-                            BackColor = Color.Tomato;
+                            RowColor = Color.Tomato;
                             break;
                         case 2:
-                            BackColor = Color.Yellow;
+                            RowColor = Color.Yellow;
                             break;
                         case 3: 
-                            BackColor = Color.Green;
+                            RowColor = Color.Green;
                             break;
                         case 4:
-                            BackColor = Color.DarkGreen;
+                            RowColor = Color.DarkGreen;
                             break;
                         default:
-                            BackColor = Color.Gray;
+                            RowColor = Color.Gray;
                             break;
                     }
                 }
                 // Sets the whole row's colour, so every cell's formatting pass writes the same
                 // value.
-                dgvRoutingTable.Rows[e.RowIndex].DefaultCellStyle.BackColor = BackColor;
+                dgvRoutingTable.Rows[e.RowIndex].DefaultCellStyle.BackColor = RowColor;
             }
         }
 
