@@ -38,8 +38,7 @@ namespace NetworkLib.GUIHelp
             }
             // A source that is not an IList leaves LastList null, so the next change has nothing
             // to detach.
-            System.Collections.IList NewList = this.DataSource as System.Collections.IList;
-            LastList = NewList;
+            LastList = this.DataSource as System.Collections.IList;
             
         }
         private void Item1_OnDataFetched(object sender, EventArgs e)
