@@ -74,7 +74,7 @@ namespace NetworkLib
             // Items are added before the handler would matter; the copy below fills the visible
             // list in one pass.
             foreach (var v in enumerable) m_originalList.Add(v);
-            populateBaseList(this, (Collection<T>)m_originalList);
+            populateBaseList(this, m_originalList);
         }
 
         public SmartBindingList(SmartBindingList<T> sblist, bool filteredContent = false)
@@ -85,7 +85,7 @@ namespace NetworkLib
             if (filteredContent) m_originalList = sblist;
             else m_originalList = sblist.OriginalList;
             m_originalList.ListChanged += originalList_ListChanged;
-            populateBaseList(this, (Collection<T>)m_originalList);
+            populateBaseList(this, m_originalList);
         }
 
         /// <summary>
