@@ -18,18 +18,18 @@ namespace NetworkLib
                     // Stays false if loadDevice throws, so a failing control is disabled or hidden
                     // as Action says.
                     bool ActionState = false;
-                    IDeviceGraphicControl Div = (IDeviceGraphicControl)Parent.Controls[i];
+                    IDeviceGraphicControl ChildControl = (IDeviceGraphicControl)Parent.Controls[i];
                     try
                     {
-                        ActionState = Div.loadDevice(Device);
+                        ActionState = ChildControl.loadDevice(Device);
                     }
                     catch (Exception exc)
                     {
                         // The error is reported and not rethrown, so one failing control does not
                         // stop the loading of its siblings.
-                        AppMessage.Reporter.Report(exc, "Error Loading Device In:" + Div.ToString(), MessageType.InternalError);
+                        AppMessage.Reporter.Report(exc, "Error Loading Device In:" + ChildControl.ToString(), MessageType.InternalError);
                     }
-                    Control AsControl = Div as Control;
+                    Control AsControl = ChildControl as Control;
                     if (AsControl != null)
                     {
                         switch (Action)

@@ -16,18 +16,18 @@ namespace NetworkLib
                 if (Parent.Controls[i] is IVisitorControl)
                 {
                     Boolean ActionState = false;
-                    var Div = (IVisitorControl)Parent.Controls[i];
+                    var ChildControl = (IVisitorControl)Parent.Controls[i];
                     try
                     {
-                        ActionState = Div.LoadVisitor(V);
+                        ActionState = ChildControl.LoadVisitor(V);
                     }
                     catch (Exception exc)
                     {
                         // The inner exception is kept so the original failure remains visible to
                         // the caller.
-                        throw new Exception("Error Loading Visitor In:" + Div.ToString(), exc);
+                        throw new Exception("Error Loading Visitor In:" + ChildControl.ToString(), exc);
                     }
-                    Control AsControl=Div as Control;
+                    Control AsControl=ChildControl as Control;
                     if (AsControl != null)
                     {
                         switch (Action)
