@@ -214,9 +214,9 @@ namespace NetworkLib
             }
         }
 
-        private void QueuedCommandExecutor( object Command )
+        private void QueuedCommandExecutor( object Batch )
         {
-            List<BaseProgressCommand> items = Command as List<BaseProgressCommand>;
+            List<BaseProgressCommand> items = Batch as List<BaseProgressCommand>;
             System.Threading.Thread.CurrentThread.CurrentCulture = CultureInfo.InvariantCulture;
             System.Threading.Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
             // A batch runs in order on one pool thread; items are not run in parallel with each
@@ -347,7 +347,7 @@ namespace NetworkLib
             SynContext.Post(new System.Threading.SendOrPostCallback(SynchronizedClearCompletedCommands), null);
         }
 
-        private void SynchronizedClearCompletedCommands(object NULL)
+        private void SynchronizedClearCompletedCommands(object State)
         {
             // Walking backward keeps indexes valid while RemoveAt shifts the later items down.
             for (int i = Commands.Count - 1; i >= 0; i--)
