@@ -36,9 +36,9 @@ namespace NetworkLib
             // sample instance gives the default sheet name.
             if (itemType.GetInterfaces().Contains(typeof(ISavableObject)))
             {
-                ISavableObject i = (ISavableObject)Activator.CreateInstance(itemType);
+                ISavableObject sample = (ISavableObject)Activator.CreateInstance(itemType);
 
-                WorkSheetName = workSheetName ?? i.GetTableName();
+                WorkSheetName = workSheetName ?? sample.GetTableName();
 
                 description = "Getting Values From Excel Sheet:" + WorkSheetName;
             }
@@ -56,9 +56,9 @@ namespace NetworkLib
 
             if (itemType.GetInterfaces().Contains(typeof(ISavableObject)))
             {
-                ISavableObject i = (ISavableObject)Activator.CreateInstance(itemType);
+                ISavableObject sample = (ISavableObject)Activator.CreateInstance(itemType);
 
-                WorkSheetName = workSheetName ?? i.GetTableName();
+                WorkSheetName = workSheetName ?? sample.GetTableName();
 
                 description = "Getting Values From Excel Sheet:" + WorkSheetName;
             }
@@ -69,7 +69,7 @@ namespace NetworkLib
         }
         protected override void OnDo()
         {
-            DBParamsAttribute p = new DBParamsAttribute();
+            DBParamsAttribute dbParams = new DBParamsAttribute();
 
             lock (CommitToExcelCommand.ExcelFileLock)
             {
@@ -101,7 +101,7 @@ namespace NetworkLib
                             object v = Worksheet.Cells[s].Value;
                             if (v != null)
                             {
-                                object o = NetworkLib.Converter.ConvertDataToType(v, items[i].FieldsToSave[j].PropertyType, p);
+                                object o = NetworkLib.Converter.ConvertDataToType(v, items[i].FieldsToSave[j].PropertyType, dbParams);
                                 items[i].FieldsToSave[j].SetValue(items[i], o, null);
                             }
                             else

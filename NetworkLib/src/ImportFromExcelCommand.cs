@@ -77,7 +77,7 @@ namespace NetworkLib
         {
             if (Collection.Count > 0)
             {
-                DBParamsAttribute p = new DBParamsAttribute();
+                DBParamsAttribute dbParams = new DBParamsAttribute();
 
                 // Uses the lock of CommitToExcelCommand so reads never overlap writes.
                 lock (CommitToExcelCommand.ExcelFileLock)
@@ -120,7 +120,7 @@ namespace NetworkLib
 
                                 // Converts the cell value to the property type before setting it
                                 // by reflection.
-                                object o = NetworkLib.Converter.ConvertDataToType(v, Collection[i].FieldsToSave[j].PropertyType, p);
+                                object o = NetworkLib.Converter.ConvertDataToType(v, Collection[i].FieldsToSave[j].PropertyType, dbParams);
                                 Collection[i].FieldsToSave[j].SetValue(Collection[i], o, null);
                             }
                         }
