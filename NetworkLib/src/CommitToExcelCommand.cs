@@ -30,9 +30,9 @@ namespace NetworkLib
         [Obsolete]
         public CommitToExcelCommand(ISavableObject Data, FileInfo file, string workSheetName = null)
         {
-            List<ISavableObject> d = new List<ISavableObject>();
-            d.Add(Data);
-            Collection = d.AsReadOnly();
+            List<ISavableObject> items = new List<ISavableObject>();
+            items.Add(Data);
+            Collection = items.AsReadOnly();
             File = file;
             CurrentWorkSheet = workSheetName;
 
@@ -53,10 +53,10 @@ namespace NetworkLib
 
         public CommitToExcelCommand(ISavableObject Data, IDisposable Package, string workSheetName = null)
         {
-            List<ISavableObject> d = new List<ISavableObject>();
-            d.Add(Data);
+            List<ISavableObject> items = new List<ISavableObject>();
+            items.Add(Data);
 
-            Collection = d.AsReadOnly();
+            Collection = items.AsReadOnly();
             ExternalPackage = true;
             CurrentWorkSheet = workSheetName;
 

@@ -32,9 +32,9 @@ namespace NetworkLib
         [Obsolete]
         public ImportFromExcelCommand(ISavableObject Data, FileInfo file, string workSheetName = null)
         {
-            List<ISavableObject> d = new List<ISavableObject>();
-            d.Add(Data);
-            Collection = d.AsReadOnly();
+            List<ISavableObject> items = new List<ISavableObject>();
+            items.Add(Data);
+            Collection = items.AsReadOnly();
             File = file;
             CurrentWorkSheet = workSheetName;
 
@@ -53,9 +53,9 @@ namespace NetworkLib
 
         public ImportFromExcelCommand(ISavableObject Data, IDisposable Package, string workSheetName = null)
         {
-            List<ISavableObject> d = new List<ISavableObject>();
-            d.Add(Data);
-            Collection = d.AsReadOnly();
+            List<ISavableObject> items = new List<ISavableObject>();
+            items.Add(Data);
+            Collection = items.AsReadOnly();
             pck = Package as ExcelPackage;
             ExternalPackage = true;
             CurrentWorkSheet = workSheetName;
