@@ -197,24 +197,24 @@ namespace NetworkLib
         {
             if (PrimitivesParsed.Count > 0)
             {
-                GenericPrimitiveReceived RawPrimitive = null;
-                RawPrimitive = PrimitivesParsed.Pop();
-                UnStack(RawPrimitive);
+                GenericPrimitiveReceived Primitive = null;
+                Primitive = PrimitivesParsed.Pop();
+                UnStack(Primitive);
                 List<byte> JunkData = new List<byte>();
-                for (int i = 0; i < RawPrimitive.DiscoveringParser.FirstByteParsed; i++)
+                for (int i = 0; i < Primitive.DiscoveringParser.FirstByteParsed; i++)
                 {
                     JunkData.Add(BytesReceived[i]);
                 }
                 if(JunkData.Count >0)
                     RaiseJunkDataReceived(JunkData);
-                BytesReceived.RemoveRange(0, RawPrimitive.DiscoveringParser.FirstByteParsed);
-                BytesReceived.RemoveRange(0, RawPrimitive.RawPrimitive.Count);
+                BytesReceived.RemoveRange(0, Primitive.DiscoveringParser.FirstByteParsed);
+                BytesReceived.RemoveRange(0, Primitive.RawPrimitive.Count);
                 
-                RaisePrimitiveReceived(RawPrimitive);
+                RaisePrimitiveReceived(Primitive);
                 // When the previous primitive is still not taken by WaitResponse, a short pause
                 // gives it a chance before the slot is overwritten.
                 if(LastReceivedPrimitive != null)System.Threading.Thread.Sleep(10);
-                LastReceivedPrimitive = RawPrimitive;
+                LastReceivedPrimitive = Primitive;
 
             }
             else
@@ -389,8 +389,8 @@ namespace NetworkLib
             if (ParserType.IsSubclassOf(typeof(GenericParser)))
             {
                 lock (this) _Parsers.Add(ParserType);
-                GenericParser GP = (GenericParser)Activator.CreateInstance(ParserType);
-                if(!GP.UsesProtocolWithStartByte)
+                GenericParser Instance = (GenericParser)Activator.CreateInstance(ParserType);
+                if(!Instance.UsesProtocolWithStartByte)
                     UsingParserWithoutStartBytes = true;
                 return true;
             }
