@@ -770,21 +770,21 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
         ///<summary>This method has no explicit documentation</summary>
         /// <param name="TargetType">This parameter has no explicit documentation</param>
         /// <param name="DBAttributes">This parameter has no explicit documentation</param>
-        /// <param name="d">This parameter has no explicit documentation</param>
-        public static object ConvertDataToType(object d, Type TargetType, DBParamsAttribute DBAttributes = null)
+        /// <param name="Value">This parameter has no explicit documentation</param>
+        public static object ConvertDataToType(object Value, Type TargetType, DBParamsAttribute DBAttributes = null)
         {
 
-            Type SourceType = d.GetType();
+            Type SourceType = Value.GetType();
             // An exact type match is returned unchanged; every branch below handles only specific
             // source and target pairs.
             if (SourceType == TargetType)
-                return d;
+                return Value;
 
             if (SourceType == typeof(Int64) || SourceType == typeof(double))
             {
                 if (TargetType == typeof(Int32))
                 {
-                    return Convert.ToInt32(d);
+                    return Convert.ToInt32(Value);
                 }
             }
             if (SourceType == typeof(Int32)
@@ -793,21 +793,21 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             {
                 if (TargetType == typeof(UInt32))
                 {
-                    return Convert.ToUInt32(d);
+                    return Convert.ToUInt32(Value);
                 }
             }
             if (SourceType == typeof(Int32))
             {
                 if (TargetType == typeof(UInt64))
                 {
-                    return Convert.ToUInt64(d);
+                    return Convert.ToUInt64(Value);
                 }
             }
             if (SourceType == typeof(Int64))
             {
                 if (TargetType == typeof(UInt64))
                 {
-                    return Convert.ToUInt64(d);
+                    return Convert.ToUInt64(Value);
                 }
             }
             if ((SourceType == typeof(Int32)
@@ -815,7 +815,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             {
                 if (TargetType == typeof(UInt16))
                 {
-                    return Convert.ToUInt16(d);
+                    return Convert.ToUInt16(Value);
                 }
             }
             if ((SourceType == typeof(Int32)
@@ -823,7 +823,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             {
                 if (TargetType == typeof(Int16))
                 {
-                    return Convert.ToInt16(d);
+                    return Convert.ToInt16(Value);
                 }
             }
             if ((SourceType == typeof(Int32)
@@ -831,7 +831,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             {
                 if (TargetType == typeof(byte))
                 {
-                    return Convert.ToByte(d);
+                    return Convert.ToByte(Value);
                 }
             }
             if ((SourceType == typeof(Int32)
@@ -839,7 +839,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             {
                 if (TargetType == typeof(SByte))
                 {
-                    return Convert.ToSByte(d);
+                    return Convert.ToSByte(Value);
                 }
             }
             if ((SourceType == typeof(Int32)
@@ -847,7 +847,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
             {
                 if (TargetType == typeof(String))
                 {
-                    return d.ToString();
+                    return Value.ToString();
                 }
             }
 
@@ -857,15 +857,15 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                 {
                     if (TargetType == typeof(Int32))
                     {
-                        return Convert.ToInt32(d.ToString(), 16);
+                        return Convert.ToInt32(Value.ToString(), 16);
                     }
                     if (TargetType == typeof(UInt16))
                     {
-                        return Convert.ToUInt16(d.ToString(), 16);
+                        return Convert.ToUInt16(Value.ToString(), 16);
                     }
                     if (TargetType == typeof(UInt32))
                     {
-                        return Convert.ToUInt32(d.ToString(), 16);
+                        return Convert.ToUInt32(Value.ToString(), 16);
                     }
 
                     // In hex mode only Int32, UInt16 and UInt32 targets are handled; any other
@@ -876,53 +876,53 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                 {
                     if (TargetType.IsEnum)
                     {
-                        return Enum.Parse(TargetType, d.ToString());
+                        return Enum.Parse(TargetType, Value.ToString());
                     }
                     else if (TargetType == typeof(List<String>))
                     {
                         List<String> values = new List<string>();
                         // Values are separated by '~'; only an empty string gives an empty list.
-                        if (((String)d).Length > 0)
-                            values.AddRange(((String)d).Split('~'));
+                        if (((String)Value).Length > 0)
+                            values.AddRange(((String)Value).Split('~'));
                         return values;
                     }
                     else if (TargetType == typeof(TimeSpan))
                     {
                         // The string is read as a whole number of seconds, so "90" becomes 1
                         // minute 30 seconds.
-                        return new TimeSpan(0, 0, int.Parse(d.ToString()));
+                        return new TimeSpan(0, 0, int.Parse(Value.ToString()));
                     }
                     else if (TargetType == typeof(Int32))
                     {
-                        return Convert.ToInt32(d.ToString());
+                        return Convert.ToInt32(Value.ToString());
                     }
                     else if (TargetType == typeof(Int16))
                     {
-                        return Convert.ToInt16(d.ToString());
+                        return Convert.ToInt16(Value.ToString());
                     }
                     else if (TargetType == typeof(UInt16))
                     {
-                        return Convert.ToUInt16(d.ToString());
+                        return Convert.ToUInt16(Value.ToString());
                     }
                     else if (TargetType == typeof(UInt64))
                     {
-                        return Convert.ToUInt64(d.ToString());
+                        return Convert.ToUInt64(Value.ToString());
                     }
                     else if (TargetType == typeof(byte))
                     {
-                        return Convert.ToByte(d.ToString());
+                        return Convert.ToByte(Value.ToString());
                     }
                     else if (TargetType == typeof(double))
                     {
-                        return Convert.ToDouble(d.ToString());
+                        return Convert.ToDouble(Value.ToString());
                     }
                     else if (TargetType == typeof(Boolean))
                     {
-                        return Boolean.Parse(d.ToString());
+                        return Boolean.Parse(Value.ToString());
                     }
                     else if (TargetType == typeof(System.IO.FileInfo))
                     {
-                        return new System.IO.FileInfo(d.ToString());
+                        return new System.IO.FileInfo(Value.ToString());
                     }
                 }
             }
@@ -932,7 +932,7 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                 {
                     if (TargetType == typeof(Boolean))
                     {
-                        return Convert.ToBoolean(d);
+                        return Convert.ToBoolean(Value);
                     }
                 }
                 else if (SourceType == typeof(DBNull))
@@ -941,17 +941,17 @@ namespace NetworkLib { ///<summary>This namespace has no explicit documentation<
                     // any other target the DBNull value itself is returned.
                     if (TargetType == typeof(String))
                     {
-                        d = "";
+                        Value = "";
                     }
                     else if (TargetType == typeof(Int32))
                     {
-                        d = 0;
+                        Value = 0;
                     }
                 }
             }
             // Pairs not handled above fall through and return the input unchanged, so callers may
             // receive a value that is not of the requested type.
-            return d;
+            return Value;
         }
     }
 }
