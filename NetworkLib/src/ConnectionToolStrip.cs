@@ -94,9 +94,9 @@ namespace NetworkLib
             }
         }
 
-        public void InitComObject(BaseCommunicationPattern C)
+        public void InitComObject(BaseCommunicationPattern com)
         {
-            Com = C;
+            Com = com;
             if (Com != null) Com.OnDisconnect += Com_OnDisconnect;
             if (Com == null) NetworkLib.AppMessage.Reporter.Report("Null COM Loaded in Connectiontoolstrip", null, MessageType.InternalError);
         }

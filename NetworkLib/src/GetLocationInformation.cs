@@ -18,9 +18,9 @@ namespace NetworkLib
     {
         public LocationInformation Info { get; private set; }
 
-        public GetLocationInformation(LocationInformation I = null)
+        public GetLocationInformation(LocationInformation info = null)
         {
-            Info = I ?? new LocationInformation();
+            Info = info ?? new LocationInformation();
 
             description = "Fetching Localisation Information";
         }
