@@ -536,7 +536,7 @@ namespace NetworkLib
             {
                 try
                 {
-                    eventList[i].Ac(eventList[i].obj);
+                    eventList[i].Handler(eventList[i].Args);
                 }
                 catch (Exception ex)
                 {
@@ -552,13 +552,13 @@ namespace NetworkLib
     /// </summary>
     public class EventBox<N>
     {
-        public Action<N> Ac;
-        public N obj;
+        public Action<N> Handler;
+        public N Args;
         public bool IsRaised;
-        public EventBox(Action<N> A, N Obj)
+        public EventBox(Action<N> handler, N args)
         {
-            obj = Obj;
-            Ac = A;
+            Args = args;
+            Handler = handler;
         }
     }
 
