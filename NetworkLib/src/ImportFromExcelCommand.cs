@@ -32,9 +32,9 @@ namespace NetworkLib
         [Obsolete]
         public ImportFromExcelCommand(ISavableObject Data, FileInfo file, string workSheetName = null)
         {
-            List<ISavableObject> d = new List<ISavableObject>();
-            d.Add(Data);
-            Collection = d.AsReadOnly();
+            List<ISavableObject> items = new List<ISavableObject>();
+            items.Add(Data);
+            Collection = items.AsReadOnly();
             File = file;
             CurrentWorkSheet = workSheetName;
 
@@ -53,9 +53,9 @@ namespace NetworkLib
 
         public ImportFromExcelCommand(ISavableObject Data, IDisposable Package, string workSheetName = null)
         {
-            List<ISavableObject> d = new List<ISavableObject>();
-            d.Add(Data);
-            Collection = d.AsReadOnly();
+            List<ISavableObject> items = new List<ISavableObject>();
+            items.Add(Data);
+            Collection = items.AsReadOnly();
             pck = Package as ExcelPackage;
             ExternalPackage = true;
             CurrentWorkSheet = workSheetName;
@@ -77,7 +77,7 @@ namespace NetworkLib
         {
             if (Collection.Count > 0)
             {
-                DBParamsAttribute p = new DBParamsAttribute();
+                DBParamsAttribute dbParams = new DBParamsAttribute();
 
                 // Uses the lock of CommitToExcelCommand so reads never overlap writes.
                 lock (CommitToExcelCommand.ExcelFileLock)
@@ -120,7 +120,7 @@ namespace NetworkLib
 
                                 // Converts the cell value to the property type before setting it
                                 // by reflection.
-                                object o = NetworkLib.Converter.ConvertDataToType(v, Collection[i].FieldsToSave[j].PropertyType, p);
+                                object o = NetworkLib.Converter.ConvertDataToType(v, Collection[i].FieldsToSave[j].PropertyType, dbParams);
                                 Collection[i].FieldsToSave[j].SetValue(Collection[i], o, null);
                             }
                         }

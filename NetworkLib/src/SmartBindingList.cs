@@ -74,7 +74,7 @@ namespace NetworkLib
             // Items are added before the handler would matter; the copy below fills the visible
             // list in one pass.
             foreach (var v in enumerable) m_originalList.Add(v);
-            populateBaseList(this, (Collection<T>)m_originalList);
+            populateBaseList(this, m_originalList);
         }
 
         public SmartBindingList(SmartBindingList<T> sblist, bool filteredContent = false)
@@ -85,7 +85,7 @@ namespace NetworkLib
             if (filteredContent) m_originalList = sblist;
             else m_originalList = sblist.OriginalList;
             m_originalList.ListChanged += originalList_ListChanged;
-            populateBaseList(this, (Collection<T>)m_originalList);
+            populateBaseList(this, m_originalList);
         }
 
         /// <summary>
@@ -536,7 +536,7 @@ namespace NetworkLib
             {
                 try
                 {
-                    eventList[i].Ac(eventList[i].obj);
+                    eventList[i].Handler(eventList[i].Args);
                 }
                 catch (Exception ex)
                 {
@@ -552,13 +552,13 @@ namespace NetworkLib
     /// </summary>
     public class EventBox<N>
     {
-        public Action<N> Ac;
-        public N obj;
+        public Action<N> Handler;
+        public N Args;
         public bool IsRaised;
-        public EventBox(Action<N> A, N Obj)
+        public EventBox(Action<N> handler, N args)
         {
-            obj = Obj;
-            Ac = A;
+            Args = args;
+            Handler = handler;
         }
     }
 
